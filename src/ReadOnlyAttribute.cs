@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// ReadOnly attribute.
+/// </summary>
+public class ReadOnlyAttribute : PropertyAttribute { }

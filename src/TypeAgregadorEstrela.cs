@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty marker component; it only tags the object it sits on.
+/// </summary>
+public class TypeAgregadorEstrela : MonoBehaviour
+{
+    
+}

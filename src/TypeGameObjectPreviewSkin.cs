@@ -1,0 +1,10 @@
+using Quametra;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty marker component; it only tags the object it sits on.
+/// </summary>
+public class TypeGameObjectPreviewSkin : MonoBehaviour
+{
+}

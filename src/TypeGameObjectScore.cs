@@ -1,0 +1,11 @@
+using Quametra;
+using Quametra.kawaiideathudesu.idol;
+using UnityEngine;
+
+/// <summary>
+/// Empty marker component; it only tags the object it sits on.
+/// </summary>
+public class TypeGameObjectScore : MonoBehaviour
+{
+
+}

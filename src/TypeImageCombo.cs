@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty marker component; it only tags the object it sits on.
+/// </summary>
+public class TypeImageCombo : MonoBehaviour {
+    
+}

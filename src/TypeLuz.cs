@@ -1,0 +1,10 @@
+using Quametra.kawaiideathudesu.idol;
+using UnityEngine;
+
+/// <summary>
+/// Empty marker component; it only tags the object it sits on.
+/// </summary>
+public class TypeLuz : MonoBehaviour
+{
+
+}

@@ -1,0 +1,11 @@
+using Quametra.Audio;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty marker component; it only tags the object it sits on.
+/// </summary>
+public class TypePainelVitoria : MonoBehaviour
+{
+
+}
