@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Quametra;
 using Quametra.kawaiideathudesu.inimigo;
 using Quametra.kawaiideathudesu.inimigo.Factory;
 using System.Linq;

@@ -1,5 +1,6 @@
 using Quametra.kawaiideathudesu.fase;
 using Quametra.kawaiideathudesu.inimigo;
+using Fase = Quametra.kawaiideathudesu.inimigo.Fase;
 using Steamworks;
 using UnityEngine;
 

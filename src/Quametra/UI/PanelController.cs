@@ -10,17 +10,4 @@ namespace Quametra.UI {
 		public string _NavigatorName;
 		public Panel _UIComponent;
 	}
-	[System.Serializable]
-	public class SpriteIndication {
-		public Sprite A;
-		public Sprite X;
-		public Sprite B;
-		public Sprite Y;
-		public Sprite CommandStart;
-		public Sprite CommandSelect;
-		public Sprite BumperRight;
-		public Sprite BumperLeft;
-		public Sprite TriggerRight;
-		public Sprite TriggerLeft;
-	}
 }

@@ -73,7 +73,7 @@ namespace Quametra.UI
         {
             // Mouse or keyboard input has only one key, and it always moves right. Both hints show
             // that key's sprite.
-            if (_ControlMovimentUi._TypeInput() == InputType.MOUSE)
+            if (_ControlMovimentUi._TypeInput() == Controler.TypeControl.KEYBOARD)
             {
                 if (_ControlMovimentUi._GetPressButton(_KeyBoardButton))
                 {

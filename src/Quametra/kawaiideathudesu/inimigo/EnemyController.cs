@@ -22,7 +22,7 @@ namespace Quametra.kawaiideathudesu.inimigo
         /// </summary>
         public static DificuldadeShow _enemyLevel = DificuldadeShow.Hard;
         public static TipoModoShow _enemyType;
-        public static StructConfigEnemyController _enemyStructConfig = null;
+        public static StructConfigEnemyController _enemyStructConfig;
         public static EnemyController Instance = null;
 
         private AbstractFactory _enemyFactory;

@@ -1,0 +1,40 @@
+// The start: a console program that plays Unity's part. It registers the scene builders, loads the
+// first scene, runs fixed-delta frames and reads the player's actions from standard input.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string cena = Cenas.Primeira;
+            foreach (string arg in args)
+            {
+                if (arg == "--dev") Engine.DevelopmentBuild = true;
+                else if (arg.StartsWith("--scene=")) cena = arg.Substring(8);
+                else if (arg.StartsWith("--data=")) Application.persistentDataPath = arg.Substring(7);
+            }
+            if (string.IsNullOrEmpty(Application.persistentDataPath))
+                Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "kawaiideathudesu");
+            Directory.CreateDirectory(Application.persistentDataPath);
+
+            Cenas.Registrar();
+            SceneManager.LoadScene(cena);
+            Engine.Step();
+            Console.WriteLine("[host] cena '" + SceneManager.GetActiveScene().name + "' pronta; digite 'help' para os comandos");
+
+            Comandos comandos = new Comandos(Console.Out);
+            string linha;
+            while ((linha = Console.ReadLine()) != null)
+            {
+                if (!comandos.Executar(linha)) break;
+            }
+            Engine.Quit();
+            return 0;
+        }
+    }
+}

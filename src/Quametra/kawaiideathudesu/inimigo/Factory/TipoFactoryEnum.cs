@@ -1,0 +1,12 @@
+namespace Quametra.kawaiideathudesu.inimigo.Factory
+{
+    /// <summary>
+    /// As fabricas que a FactoryProduce entrega em recuperarFabrica.
+    /// </summary>
+    public enum TipoFactoryEnum
+    {
+        inimigos,
+        fantasmas,
+        efeitos
+    }
+}
