@@ -12,18 +12,26 @@ namespace Host
         public static int Main(string[] args)
         {
             string cena = Cenas.Primeira;
+            string modo = null, dificuldade = null;
             foreach (string arg in args)
             {
                 if (arg == "--dev") Engine.DevelopmentBuild = true;
+                else if (arg == "--sem-steam") Cenas.SemSteam = true;
                 else if (arg.StartsWith("--scene=")) cena = arg.Substring(8);
                 else if (arg.StartsWith("--data=")) Application.persistentDataPath = arg.Substring(7);
+                else if (arg.StartsWith("--modo=")) modo = arg.Substring(7);
+                else if (arg.StartsWith("--dificuldade=")) dificuldade = arg.Substring(14);
             }
             if (string.IsNullOrEmpty(Application.persistentDataPath))
                 Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "kawaiideathudesu");
             Directory.CreateDirectory(Application.persistentDataPath);
 
             Cenas.Registrar();
+            // The stage's mode and difficulty, as the menu's mode buttons set them.
+            if (modo != null || dificuldade != null) Cenas.DefinirModo(cena, modo ?? "TIMEATTACK", dificuldade ?? "Easy");
             SceneManager.LoadScene(cena);
+            // The load happens at the end of the first frame; the scene's Start runs in the second.
+            Engine.Step();
             Engine.Step();
             Console.WriteLine("[host] cena '" + SceneManager.GetActiveScene().name + "' pronta; digite 'help' para os comandos");
 

@@ -58,6 +58,7 @@ public class GameOver : QuametraBehaviour
         {
             // The save index is the phase number minus 1, so phases are assumed to start at 1.
             KawaiiAutoSave.Instance.kawaiiSaveFile.levels[EnemyController._numeroFase - 1].aumentarScoreInfinity(_ui.Scores);
+            eventoGameScore?.Invoke(_ui.Scores, (Fase)(EnemyController._numeroFase - 1));
         }
 
         KawaiiAutoSave.Instance.kawaiiSaveFile.levels[EnemyController._numeroFase - 1].vezesJogadas++;

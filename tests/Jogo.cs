@@ -14,15 +14,19 @@ public class Jogo
     public readonly StringWriter Saida = new StringWriter();
     public readonly Comandos Comandos;
 
-    /// <summary>Starts the scene on a new save (or on the save folder given).</summary>
-    public Jogo(string cena = Cenas.Primeira, bool desenvolvimento = false, string pastaSave = null)
+    /// <summary>Starts the scene on a new save (or on the save folder given); a stage with the mode
+    /// ("TIMEATTACK", "FAN_ATTACK", "INFINITE") and difficulty given, as the host's --modo/--dificuldade.</summary>
+    public Jogo(string cena = Cenas.Primeira, bool desenvolvimento = false, string pastaSave = null, string modo = null, string dificuldade = null)
     {
         Engine.Reset();
         Engine.DevelopmentBuild = desenvolvimento;
         Application.persistentDataPath = pastaSave ?? Path.Combine(Path.GetTempPath(), "kdd-testes", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
         Cenas.Registrar();
+        if (modo != null || dificuldade != null) Cenas.DefinirModo(cena, modo ?? "TIMEATTACK", dificuldade ?? "Easy");
         SceneManager.LoadScene(cena);
+        // The load happens at the end of the first frame; the scene's Start runs in the second.
+        Engine.Step();
         Engine.Step();
         Comandos = new Comandos(Saida);
     }

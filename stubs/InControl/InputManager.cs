@@ -62,6 +62,18 @@ namespace InControl
             OnDeviceDetached?.Invoke(inputDevice);
         }
 
+        /// <summary>Engine.Reset (tests): forgets the pads, the action sets and the handlers.</summary>
+        internal static void Reset()
+        {
+            devices.Clear();
+            actionSets.Clear();
+            activeDevice = InputDevice.Null;
+            lastFrame = -1;
+            OnDeviceAttached = OnDeviceDetached = OnActiveDeviceChanged = null;
+            OnReset = OnSetup = null;
+            OnUpdate = null;
+        }
+
         internal static void AttachPlayerActionSet(PlayerActionSet actionSet)
         {
             actionSets.Add(new WeakReference<PlayerActionSet>(actionSet));

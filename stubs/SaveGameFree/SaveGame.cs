@@ -27,11 +27,6 @@ namespace BayatGames.SaveGameFree
             Save(identifier, obj, false, EncodePassword, Serializer, Encoder, DefaultEncoding, SaveGamePath.PersistentDataPath);
         }
 
-        public static T Load<T>(string identifier)
-        {
-            return Load(identifier, default(T), false, EncodePassword, Serializer, Encoder, DefaultEncoding, SaveGamePath.PersistentDataPath);
-        }
-
         public static void Save<T>(string identifier, T obj, bool encode, string password, ISaveGameSerializer serializer,
             ISaveGameEncoder encoder, Encoding encoding, SaveGamePath savePath)
         {

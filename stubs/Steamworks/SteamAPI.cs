@@ -56,6 +56,13 @@ namespace Steamworks
             waiting[call.m_SteamAPICall] = callResult;
         }
 
+        /// <summary>Engine.Reset: results not yet delivered and the CallResults waiting are dropped.</summary>
+        internal static void Reset()
+        {
+            completed.Clear();
+            waiting.Clear();
+        }
+
         internal static void Cancel(SteamAPICall_t call, ICallResult callResult)
         {
             if (waiting.TryGetValue(call.m_SteamAPICall, out ICallResult atual) && atual == callResult)

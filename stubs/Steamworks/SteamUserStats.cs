@@ -26,6 +26,15 @@ namespace Steamworks
             get { return unlocked; }
         }
 
+        /// <summary>Engine.Reset (test isolation): no achievements, no boards, no pending calls.</summary>
+        internal static void Reset()
+        {
+            unlocked.Clear();
+            placares.Clear();
+            downloads.Clear();
+            SteamAPI.Reset();
+        }
+
         public static bool GetAchievement(string pchName, out bool pbAchieved)
         {
             pbAchieved = unlocked.Contains(pchName);

@@ -1,5 +1,7 @@
 // Stand-in for Unity's Animator and animation assets (the engine is not rebuilt): the Animator keeps
-// its parameters by name and runs no state machine; clips only carry a name and a length.
+// its parameters by name and runs no state machine; clips only carry a name and a length. A state's
+// StateMachineBehaviours are attached by the host to the controller under the bool parameter that
+// enters the state, and get OnStateUpdate every frame while that bool is on.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,6 +15,11 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+
+        // Host side: the behaviours of the states, each under the bool parameter that enters its state.
+        internal readonly List<(string state, StateMachineBehaviour behaviour)> behaviours = new List<(string, StateMachineBehaviour)>();
+
+        public void AddBehaviour(string stateBool, StateMachineBehaviour behaviour) => behaviours.Add((stateBool, behaviour));
     }
 
     public struct AnimatorClipInfo
@@ -54,6 +61,16 @@ namespace UnityEngine
         public float GetFloat(string name) => Floats.TryGetValue(name, out float v) ? v : 0f;
         public void SetInteger(string name, int value) => Ints[name] = value;
         public int GetInteger(string name) => Ints.TryGetValue(name, out int v) ? v : 0;
+
+        // Unity calls OnStateUpdate on every frame of a state: here, of each state whose bool is on.
+        private void Update()
+        {
+            if (m_Controller == null) return;
+            foreach ((string state, StateMachineBehaviour behaviour) in m_Controller.behaviours.ToArray())
+            {
+                if (GetBool(state)) behaviour.OnStateUpdate(this, default, 0);
+            }
+        }
 
         // Back to the entry state: the parameters return to their defaults.
         public void Rebind()

@@ -76,6 +76,8 @@ namespace UnityEngine
             Input.Clear();
             Time.Clear();
             SceneManager.Clear();
+            InControl.InputManager.Reset();
+            Steamworks.SteamUserStats.Reset();
             building = false;
             suspend = 0;
             quitSent = false;

@@ -110,6 +110,8 @@ namespace Quametra.Audio
                 volumeEffectSounds = Instance.VSfxAtual;
                 VMusicaAtual = Instance.VMusicaAtual;
                 VSfxAtual = Instance.VSfxAtual;
+                volumeOriginal = Instance.volumeOriginal;
+                sfxOriginal = Instance.sfxOriginal;
             }
 
             definirVolumeMusica(volumeMusica);
@@ -786,6 +788,8 @@ namespace Quametra.Audio
                 }
                 
                 source.volume = volumeEffectSounds;
+                // A fan sound that starts after the match ended is muted too.
+                if (partidaAcabou && Nome.Contains("[fa]")) source.volume = 0;
             }
            
             // The clip is set again because a reused source may have last played a different
@@ -821,7 +825,7 @@ namespace Quametra.Audio
                 }
             }
 
-            return quantidade > maximo;
+            return quantidade >= maximo;
         }
 
 

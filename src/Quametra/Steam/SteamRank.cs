@@ -132,7 +132,9 @@ namespace Quametra.Steam
 			// Unlike the game over path, there is no empty-name check here, so an unmapped Fase
 			// still calls FindLeaderboard with an empty string.
 			SteamAPICall_t hSteamAPICall = SteamUserStats.FindLeaderboard(result);
-			OnLeaderboardFindResultCallResult.Set(hSteamAPICall, delegate(LeaderboardFindResult_t pCallback, bool bIOFailure) {
+			// The stage select asks for every stage in the same frame, and Set drops the call a
+			// CallResult waited for, so each request gets its own CallResult.
+			CallResult<LeaderboardFindResult_t>.Create().Set(hSteamAPICall, delegate(LeaderboardFindResult_t pCallback, bool bIOFailure) {
 				if (bIOFailure) {
 					UnityEngine.Debug.Log("Falha ao pesquisar o Leadboard!");
 					UnityEngine.Debug.Log("[" + LeaderboardFindResult_t.k_iCallback + " - LeaderboardFindResult] - " + pCallback.m_hSteamLeaderboard + " -- " + pCallback.m_bLeaderboardFound);
@@ -149,7 +151,7 @@ namespace Quametra.Steam
 						};
 
 						SteamAPICall_t hSteamAPICall2 = SteamUserStats.DownloadLeaderboardEntriesForUsers(hSteamLeaderboard, playersIDs, playersIDs.Length);
-						OnLeaderboardScoresDownloadedCallResult.Set(hSteamAPICall2, (CallResult<LeaderboardScoresDownloaded_t>.APIDispatchDelegate) delegate(LeaderboardScoresDownloaded_t pCallback2, bool bIOFailure2) {
+						CallResult<LeaderboardScoresDownloaded_t>.Create().Set(hSteamAPICall2, (CallResult<LeaderboardScoresDownloaded_t>.APIDispatchDelegate) delegate(LeaderboardScoresDownloaded_t pCallback2, bool bIOFailure2) {
 							if (bIOFailure2) {
 								UnityEngine.Debug.Log("Falha ao Baixar o leadBoard");
 								print("[" + LeaderboardScoresDownloaded_t.k_iCallback + " - LeaderboardScoresDownloaded] - " + pCallback2.m_hSteamLeaderboard + " -- " + pCallback2.m_hSteamLeaderboardEntries + " -- " + pCallback2.m_cEntryCount);
@@ -160,15 +162,16 @@ namespace Quametra.Steam
 								SteamLeaderboardEntries_t pSteamLeaderboardEntries = pCallback2.m_hSteamLeaderboardEntries;
 								LeaderboardEntry_t pLeaderboardEntry;
 								// Entry index 0 is the only one requested, since the download
-								// asked for just the local user; the return value is logged but
-								// not checked before the score is used.
+								// asked for just the local user.
 								bool s1 = SteamUserStats.GetDownloadedLeaderboardEntry(pSteamLeaderboardEntries, 0, out pLeaderboardEntry, null, 0);
 								MonoBehaviour.print("SteamUserStats.GetDownloadedLeaderboardEntry(" + pSteamLeaderboardEntries + ", " + 0 + ", out LeaderboardEntry, " + null + ", " + 0 + ") : " + s1 + " -- " + pLeaderboardEntry);
 
 								// The downloaded score overwrites the local scoreInfinity for this
 								// level, indexing levels by the enum's int value, so the Fase
-								// order must match the save file's level order.
-								KawaiiAutoSave.Instance.kawaiiSaveFile.levels[(int) fase].scoreInfinity = pLeaderboardEntry.m_nScore;
+								// order must match the save file's level order; with no entry for
+								// the user, or a stage not yet in the save, nothing is written.
+								if (s1 && (int) fase < KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Count)
+									KawaiiAutoSave.Instance.kawaiiSaveFile.levels[(int) fase].scoreInfinity = pLeaderboardEntry.m_nScore;
 								UnityEngine.Debug.Log("Valor Score do GameService: " + pLeaderboardEntry.m_nScore);
 							}
 						});

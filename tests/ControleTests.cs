@@ -1,0 +1,125 @@
+// Keyboard and gamepad (issue 9): ControleManage's slots, the pad and keyboard actions in a match,
+// the menu's navigation and the test objects, driven by the host's pad and key actions.
+using System;
+using System.IO;
+using System.Linq;
+using InControl;
+using Quametra.Controler;
+using Quametra.kawaiideathudesu.inimigo;
+using Quametra.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ControleTests : IDisposable
+{
+    /// <summary>The pad's navigation mode is a static of the game: the tests after these start in mouse mode.</summary>
+    public void Dispose() => MovimentUIController.ControleJoystick = false;
+
+    private static IControl Slot(int i) => ControleManage.Instance.Controls[i];
+
+    private static Animator Animador => ControladorIdol.Instance.Animacoes.Animador;
+
+    private static bool ViradaParaDireita => ControladorIdol.Instance.Animacoes.LadoIdol;
+
+    /// <summary>A match already running, with the skill's tutorial already seen.</summary>
+    private static Jogo Partida()
+    {
+        UnityEngine.Random.InitState(1);
+        Jogo jogo = new Jogo("fase1", modo: "TIMEATTACK", dificuldade: "Easy");
+        KawaiiAutoSave.Instance.kawaiiSaveFile.viuTutorialEspecial = true;
+        return jogo.Fazer("wait 2");
+    }
+
+    private static int FasVivos() => EnemyController.Instance.FactoryInimigo.InimigosAtivos().Count(f => !f.GetComponent<AcaoInimigo>().InimigoMorto);
+
+    private static void EncherMagia() => ControladorIdol.Instance.acrescentarPoderMagico((int)ControladorIdol.Instance.getIdol().MaximoPoderMagico);
+
+    /// <summary>Runs the actions and returns what the game logged meanwhile.</summary>
+    private static string Log(Jogo jogo, params string[] acoes)
+    {
+        TextWriter antes = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { jogo.Fazer(acoes); }
+        finally { Console.SetOut(antes); }
+        return log.ToString();
+    }
+
+    [Fact]
+    public void PadLigadoNaPartidaAtacaDosDoisLadosUsaAHabilidadeESoltaAoDesligar()
+    {
+        Jogo jogo = Partida().Fazer("pad attach");
+        Assert.Equal("Pad 1", ((InputDevice)Slot(0).DeviceId).Name);
+
+        jogo.Fazer("pad press RB", "pad release RB");
+        Assert.True(ViradaParaDireita);
+        Assert.True(Animador.GetBool("combo-1"));
+        jogo.Fazer("wait 0.3", "pad press LB", "pad release LB");
+        Assert.False(ViradaParaDireita);
+        Assert.True(Animador.GetBool("combo-2"));
+
+        // A habilidade (com a magia cheia) evapora os fãs.
+        jogo.Fazer("pad press A", "pad release A");
+        Assert.NotEqual(0, FasVivos());
+        EncherMagia();
+        jogo.Fazer("pad press A", "pad release A");
+        Assert.Equal(0, FasVivos());
+
+        jogo.Fazer("pad press RB");
+        Assert.True(Slot(0).BumperRight);
+        jogo.Fazer("pad detach");
+        Assert.False(Slot(0).BumperRight);
+        Assert.Null(Slot(0).DeviceId);
+        Assert.Null(ControleManage.Instance.AssociationControl(Player.PLAYER1));
+    }
+
+    [Fact]
+    public void TecladoFazAsMesmasAcoesPelosSeusBotoes()
+    {
+        Jogo jogo = Partida().Fazer("key RightArrow");
+        Assert.Equal(TypeControl.KEYBOARD, Slot(0).typeControl);
+        Assert.True(ViradaParaDireita);
+        Assert.True(Animador.GetBool("combo-1"));
+        jogo.Fazer("wait 0.3", "key LeftArrow");
+        Assert.False(ViradaParaDireita);
+
+        EncherMagia();
+        Assert.NotEqual(0, FasVivos());
+        jogo.Fazer("key Space");
+        Assert.Equal(0, FasVivos());
+        jogo.Fazer("key Escape");
+        Assert.Contains("[painel] PainelPause", jogo.Tela());
+    }
+
+    [Fact]
+    public void NoMenuODirecionalMoveASelecaoEOAConfirma()
+    {
+        MovimentUIController.ControleJoystick = false;
+        Jogo jogo = new Jogo().Fazer("pad attach", "pad press RIGHT", "pad release RIGHT", "wait 0.3");
+        SelectableListButton fases = Engine.LiveObjects.Single(o => o.name == "Fases").GetComponent<SelectableListButton>();
+        Assert.Equal(0, fases._indexContent);
+
+        jogo.Fazer("pad stick 1 0", "pad stick 0 0", "wait 0.3", "pad press A", "pad release A");
+        Assert.Equal(1, fases._indexContent);
+        Assert.DoesNotContain("[painel] PainelModos", jogo.Tela());
+
+        jogo.Fazer("pad press LEFT", "pad release LEFT", "wait 0.3", "pad press A", "pad release A");
+        Assert.Contains("[painel] PainelModos", jogo.Tela());
+        jogo.Fazer("wait 0.3", "pad press A", "pad release A", "wait 1");
+        Assert.Equal("fase1", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TestControlETestInputMostramOPadEOEixo()
+    {
+        Jogo jogo = new Jogo(desenvolvimento: true);
+        Assert.Contains("Nenhum Controle disponível para o player PLAYER1", Log(jogo, "frames 1"));
+
+        string log = Log(jogo, "pad attach", "pad press A", "pad stick -1 0");
+        Assert.Contains("Horizontal :-1", log);
+        Assert.DoesNotContain("Nenhum Controle", log.Substring(log.IndexOf("Horizontal :-1")));
+        Renderer cubo = Engine.LiveObjects.Single(o => o.name == "Cubo").GetComponent<Renderer>();
+        Assert.Equal(Color.green, cubo.material.color);
+    }
+}

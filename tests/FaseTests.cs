@@ -1,0 +1,249 @@
+// The stage scene (issue 5): each job of the match through the host's actions.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Quametra.kawaiideathudesu.idol;
+using Quametra.kawaiideathudesu.inimigo;
+using Quametra.kawaiideathudesu.save;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class FaseTests
+{
+    private static ArquivoSave Save => KawaiiAutoSave.Instance.kawaiiSaveFile;
+
+    private static Jogo Partida(string modo, string dificuldade, bool viuTutorialEspecial = true)
+    {
+        UnityEngine.Random.InitState(int.Parse(Environment.GetEnvironmentVariable("SEMENTE") ?? "1"));
+        Jogo jogo = new Jogo("fase1", modo: modo, dificuldade: dificuldade).Fazer("frames 1");
+        // aberto, o tutorial da habilidade pausa a partida quando a magia enche
+        Save.viuTutorialEspecial = viuTutorialEspecial;
+        return jogo;
+    }
+
+    private static List<GameObject> Fas() => EnemyController.Instance.FactoryInimigo.InimigosAtivos();
+
+    // O fã que um golpe daquele lado acerta (o ativo mais perto), se ele pode apanhar (colisor ligado:
+    // nem morrendo nem pulando) e está ao alcance.
+    private static GameObject Alvo(int lado)
+    {
+        GameObject fa = Fas().Where(f => Math.Sign(f.transform.position.x) == lado).OrderBy(f => Math.Abs(f.transform.position.x)).FirstOrDefault();
+        return fa != null && fa.GetComponent<Collider2D>().enabled && Math.Abs(fa.transform.position.x) < 3.4f ? fa : null;
+    }
+
+    private static GameObject Alvo() => new[] { Alvo(1), Alvo(-1) }.Where(f => f != null).OrderBy(f => Math.Abs(f.transform.position.x)).FirstOrDefault();
+
+    private static string Clique(GameObject fa) => fa.transform.position.x > 0 ? "mouse 1000 360" : "mouse 280 360";
+
+    private static int IconesCheios(GameObject fa)
+    {
+        Transform vidas = Enumerable.Range(0, fa.transform.childCount).Select(fa.transform.GetChild).First(t => t.name == "Vidas");
+        return Enumerable.Range(0, vidas.childCount).Count(i => vidas.GetChild(i).GetComponent<SpriteRenderer>().sprite?.name == "vida-cheia");
+    }
+
+    private static string Texto(string nome) => Host.Tela.Achar<Text>(nome)?.text;
+
+    // Como um jogador: clica do lado do fã mais perto sempre que um está ao alcance.
+    private static void Lutar(Jogo jogo, float segundos, Func<bool> ate = null)
+    {
+        for (double fim = Time.unscaledTime + segundos; Time.unscaledTime < fim && (ate == null || !ate());)
+        {
+            GameObject alvo = Alvo();
+            if (alvo == null) jogo.Fazer("wait 0.1");
+            else jogo.Fazer(Clique(alvo), "wait 0.22");
+        }
+    }
+
+    private static void Esperar(Jogo jogo, float segundos, Func<bool> ate)
+    {
+        for (double fim = Time.unscaledTime + segundos; Time.unscaledTime < fim && !ate();) jogo.Fazer("wait 0.1");
+    }
+
+    [Fact]
+    public void TimeAttack_FasChegamApanhamMorremEVitoriaSomaSoulsESalvaAFase()
+    {
+        Jogo jogo = Partida("TIMEATTACK", "Easy");
+        jogo.Fazer("wait 0.5");
+        Assert.Empty(Fas());
+        jogo.Fazer("wait 0.6");
+        List<GameObject> fas = Fas();
+        Assert.Equal(2, fas.Count);
+        float[] antes = fas.Select(f => Math.Abs(f.transform.position.x)).ToArray();
+        jogo.Fazer("wait 0.5");
+        Assert.All(fas.Select((f, i) => antes[i] - Math.Abs(f.transform.position.x)), andou => Assert.True(andou > 0.5f));
+
+        // a seta daquele lado vira a idol e golpeia o fã mais perto: ele perde um ícone e recua
+        // (um fã que não é a menina, que pode desviar)
+        Func<GameObject> semDesvio = () => new[] { Alvo(1), Alvo(-1) }.FirstOrDefault(f => f != null && f.GetComponent<AcaoMeninaFa>() == null);
+        Esperar(jogo, 6, () => semDesvio() != null);
+        GameObject alvo = semDesvio();
+        bool direita = alvo.transform.position.x > 0;
+        int icones = IconesCheios(alvo);
+        float distancia = Math.Abs(alvo.transform.position.x);
+        jogo.Fazer(direita ? "key RightArrow" : "key LeftArrow");
+        Assert.Equal(direita ? 180f : 0f, ControladorIdol.Instance.getIdol().transform.eulerAngles.y, 1);
+        Assert.Equal(icones - 1, IconesCheios(alvo));
+        Assert.True(Math.Abs(alvo.transform.position.x) > distancia);
+
+        // o fã morto deixa fantasma e sangue; kills no HUD
+        Lutar(jogo, 5, () => Texto("TextKill") != "0");
+        Assert.Equal("1", Texto("TextKill"));
+        Assert.Contains(Engine.LiveObjects, o => o.name == "Fantasma(Clone)" && o.activeSelf);
+        Assert.Contains(Engine.LiveObjects, o => o.name == "Sangue(Clone)" && o.activeSelf);
+
+        Lutar(jogo, 12, () => Host.Tela.Achar<Transform>("PainelVitoria") != null);
+        Esperar(jogo, 10, () => Host.Tela.Achar<Transform>("PainelVitoria") != null);
+        jogo.Fazer("wait 4");
+        int kills = int.Parse(Texto("TextKill"));
+        Assert.Contains("[painel] PainelVitoria", jogo.Tela());
+        Assert.Contains("[texto] TextSouls: " + kills, jogo.Tela());
+        Assert.Equal(kills, Save.RecuperarSoulsDisponiveis());
+        Assert.True(Save.levels[0].completed);
+        Assert.Equal(1, Save.levels[0].vezesVencidas);
+        Assert.Equal(1, Save.levels[0].vezesJogadas);
+        Assert.Contains("\"vezesVencidas\":1", File.ReadAllText(Path.Combine(Application.persistentDataPath, KawaiiAutoSave.Instance.Identifier)));
+    }
+
+    [Fact]
+    public void TimeAttack_SemVidaEGameOverSomaAsKillsEContaUmaPartida()
+    {
+        Jogo jogo = Partida("TIMEATTACK", "Hard");
+        Lutar(jogo, 6, () => Texto("TextKill") != "0");
+        Esperar(jogo, 20, () => Host.Tela.Achar<Transform>("PainelGameOver") != null);
+
+        string tela = jogo.Tela();
+        Assert.Contains("[slider] SliderForcaVital: 0 de 100", tela);
+        Assert.Contains("[painel] PainelGameOver", tela);
+        Assert.DoesNotContain("PainelVitoria", tela);
+        int kills = int.Parse(Texto("TextKill"));
+        Assert.True(kills > 0);
+        Assert.Equal(kills, Save.RecuperarSoulsDisponiveis());
+        Assert.Equal(1, Save.levels[0].vezesJogadas);
+        Assert.False(Save.levels[0].completed);
+    }
+
+    [Fact]
+    public void FanAttack_ConfiguracaoPassaEntrePontosEVitoriaGuardaCaveirasComoEstrelas()
+    {
+        Jogo jogo = Partida("FAN_ATTACK", "Easy");
+        WaveSetting fanAttack = Host.Tela.Achar<WaveSetting>("SettingFanAttack");
+        HashSet<string> pontos = new HashSet<string>();
+        Lutar(jogo, 20, () =>
+        {
+            foreach (SpawnerEnemy s in Engine.LiveObjects.Select(o => o.GetComponent<SpawnerEnemy>()).Where(s => s != null && s.WaveSettingAtual == fanAttack)) pontos.Add(s.name);
+            return Host.Tela.Achar<Transform>("PainelVitoria") != null;
+        });
+        Assert.Equal(new[] { "Pontos-Easy-Direita", "Pontos-Easy-Esquerda" }, pontos.OrderBy(p => p));
+        Assert.Equal(1f, fanAttack.TempoMinimo);
+
+        jogo.Fazer("wait 3.5");
+        Idol idol = ControladorIdol.Instance.getIdol();
+        int caveiras = idol.ForcaVital == idol.MaximoForcaVital ? 3 : idol.ForcaVital >= idol.MaximoForcaVital / 2 ? 2 : 1;
+        Assert.Equal(caveiras, Save.levels[0].estrelasShowMode);
+        Assert.Equal(caveiras, Engine.LiveObjects.Count(o => o.name.StartsWith("Caveira") && o.name != "Caveiras" && o.GetComponent<Animator>().GetBool("ativar")));
+    }
+
+    [Fact]
+    public void Infinito_RelogioSobeFasAceleramDificuldadeSobeComboPontuaEMelhorScoreSalvo()
+    {
+        Jogo jogo = Partida("INFINITE", "Easy");
+        string multiplicador = "x1";
+        Lutar(jogo, 15, () => { if (Texto("TextMultiplicador") != "x1") multiplicador = Texto("TextMultiplicador"); return false; });
+
+        Assert.True(EnemyController.Instance.TimeInMatch > 13f);
+        Assert.Equal(1.2f * 1.2f * 1.2f * 1.2f, EnemyController.Instance.Modificador, 3);
+        Assert.Equal(DificuldadeShow.Hard, EnemyController._enemyLevel);
+        Assert.Equal(4, Engine.LiveObjects.Count(o => o.GetComponent<SpawnerEnemy>() != null && o.activeInHierarchy));
+        Assert.NotEqual("x1", multiplicador);
+        int score = int.Parse(Texto("TextScore"));
+        Assert.True(score > 0);
+
+        // um fã que chega na idol tira vida e quebra o combo
+        Lutar(jogo, 10, () => Texto("TextMultiplicador") != "x1");
+        Assert.NotEqual("x1", Texto("TextMultiplicador"));
+        float vida = ControladorIdol.Instance.getIdol().ForcaVital;
+        Esperar(jogo, 10, () => ControladorIdol.Instance.getIdol().ForcaVital < vida);
+        Assert.Equal("x1", Texto("TextMultiplicador"));
+
+        Esperar(jogo, 30, () => Host.Tela.Achar<Transform>("PainelGameOver") != null);
+        Assert.Equal(int.Parse(Texto("TextScore")), Save.levels[0].scoreInfinity);
+        Assert.True(Save.levels[0].scoreInfinity >= score);
+    }
+
+    [Fact]
+    public void MeninaFa_AsVezesDesviaPulandoParaOPontoDeTras()
+    {
+        Jogo jogo = Partida("INFINITE", "Easy");
+        bool desviou = false;
+        for (double fim = Time.unscaledTime + 40; Time.unscaledTime < fim && !desviou;)
+        {
+            GameObject alvo = Alvo();
+            if (alvo == null || alvo.GetComponent<AcaoMeninaFa>() == null)
+            {
+                jogo.Fazer(alvo == null ? "wait 0.1" : Clique(alvo), "wait 0.22");
+                continue;
+            }
+            int icones = IconesCheios(alvo);
+            float x = Math.Abs(alvo.transform.position.x);
+            float pulo = Math.Abs(alvo.transform.GetChild(1).position.x);
+            jogo.Fazer(Clique(alvo));
+            if (!alvo.GetComponent<Animator>().GetBool("pulotras"))
+            {
+                jogo.Fazer("wait 0.22");
+                continue;
+            }
+            desviou = true;
+            Assert.Equal(icones, IconesCheios(alvo));
+            Assert.False(alvo.GetComponent<Collider2D>().enabled);
+            for (int i = 0; i < 60 && !alvo.GetComponent<Collider2D>().enabled; i++) jogo.Fazer("frames 1");
+            Assert.True(alvo.GetComponent<Collider2D>().enabled);
+            Assert.True(Math.Abs(alvo.transform.position.x) > x + 1.5f);
+            Assert.Equal(pulo, Math.Abs(alvo.transform.position.x), 1);
+        }
+        Assert.True(desviou);
+    }
+
+    [Fact]
+    public void Pausa_ParaFasESpawnEAbrePainelEVoltaAoClicarDeNovo()
+    {
+        Jogo jogo = Partida("TIMEATTACK", "Easy").Fazer("wait 2");
+        jogo.Fazer("click ButtonPause");
+        Assert.Contains("[painel] PainelPause", jogo.Tela());
+        List<GameObject> fas = Fas();
+        float[] posicoes = fas.Select(f => f.transform.position.x).ToArray();
+        jogo.Fazer("wait 4");
+        Assert.Equal(posicoes, Fas().Select(f => f.transform.position.x).ToArray());
+
+        jogo.Fazer("click ButtonPause", "wait 1");
+        Assert.DoesNotContain("PainelPause", jogo.Tela());
+        Assert.NotEqual(posicoes, fas.Select(f => f.transform.position.x).ToArray());
+    }
+
+    [Fact]
+    public void Tutoriais_AtaqueSoComSaveNaoVistoEHabilidadeUmaVezComMagiaCheia()
+    {
+        Jogo jogo = Partida("INFINITE", "Easy", viuTutorialEspecial: false);
+        Assert.Contains("[painel] PainelTutorialAtaque", jogo.Tela());
+        jogo.Fazer("wait 3.1");
+        Assert.DoesNotContain("PainelTutorialAtaque", jogo.Tela());
+
+        Lutar(jogo, 20, () => Host.Tela.Achar<Transform>("PainelTutorialSkill") != null);
+        Assert.Equal(ControladorIdol.Instance.getIdol().MaximoPoderMagico, ControladorIdol.Instance.getIdol().poderMagico);
+        float relogio = EnemyController.Instance.TimeInMatch;
+        jogo.Fazer("wait 1.1");
+        Assert.Equal(relogio, EnemyController.Instance.TimeInMatch);
+        jogo.Fazer("hold LeftArrow", "hold RightArrow", "release LeftArrow", "release RightArrow");
+        Assert.DoesNotContain("PainelTutorialSkill", jogo.Tela());
+        Assert.True(Save.viuTutorialEspecial);
+
+        // de novo na fase: o save já diz que os dois foram vistos
+        SceneManager.LoadScene("fase1");
+        jogo.Fazer("frames 2");
+        ControladorIdol.Instance.acrescentarPoderMagico(100);
+        jogo.Fazer("frames 2");
+        Assert.DoesNotContain("PainelTutorial", jogo.Tela());
+    }
+}

@@ -1,0 +1,144 @@
+// Steam (issue 10): achievements and leaderboards through SteamAchievements and SteamRank, on the
+// Steamworks stand-in (which the engine's Reset empties).
+using System;
+using System.Linq;
+using Host;
+using Quametra.kawaiideathudesu.fase;
+using Quametra.kawaiideathudesu.inimigo;
+using Quametra.kawaiideathudesu.loja;
+using Quametra.Steam;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class SteamTests : IDisposable
+{
+    // Buying an idol changes the chosen idol (static); --sem-steam is static too.
+    public void Dispose()
+    {
+        MenuTests.Padrao();
+        Cenas.SemSteam = false;
+    }
+
+    /// <summary>
+    /// Engine.Reset destroys the objects without telling them, so the game's static events still
+    /// hold the handlers of an earlier test's components; they are dropped before the game starts.
+    /// </summary>
+    private static Jogo Novo(string cena = Cenas.Primeira, bool desenvolvimento = false, string modo = null)
+    {
+        ControladorUI.eventoScores = null;
+        ControladorUI.eventoKills = null;
+        GameOver.eventoGameOver = null;
+        GameOver.eventoGameScore = null;
+        VitoriaPartida.eventoVitoria = null;
+        LojaController.EventoComprarSkin = null;
+        PersonagemController.comprarIdolEvento = null;
+        PersonagemController.uparIdolEvento = null;
+        FaseShop.definirScoreFase = null;
+        UnityEngine.Random.InitState(1);
+        Jogo jogo = new Jogo(cena, desenvolvimento, modo: modo).Fazer("frames 1");
+        if (cena != Cenas.Primeira) KawaiiAutoSave.Instance.kawaiiSaveFile.viuTutorialEspecial = true;
+        return jogo;
+    }
+
+    private static Quametra.save.Level Fase1 => KawaiiAutoSave.Instance.kawaiiSaveFile.levels[0];
+
+    /// <summary>Hits the nearest fan in reach until that many kills, then lets the fans win.</summary>
+    private static void LutarEPerder(Jogo jogo, int kills)
+    {
+        ControladorUI ui = Tela.Achar<ControladorUI>("HUD");
+        for (int i = 0; i < 600 && ui.Kills < kills; i++)
+        {
+            GameObject fa = EnemyController.Instance.FactoryInimigo.InimigosAtivos()
+                .Where(f => !f.GetComponent<AcaoInimigo>().InimigoMorto && Math.Abs(f.transform.position.x) < 3.4f)
+                .OrderBy(f => Math.Abs(f.transform.position.x)).FirstOrDefault();
+            jogo.Fazer(fa == null ? "wait 0.1" : fa.transform.position.x > 0 ? "mouse 1000 360" : "mouse 280 360", "wait 0.2");
+        }
+        for (int i = 0; i < 120 && Tela.Achar<Transform>("PainelGameOver") == null; i++) jogo.Fazer("wait 0.5");
+        Assert.Contains("[painel] PainelGameOver", jogo.Tela());
+    }
+
+    [Fact]
+    public void PartidaCompraEEvolucaoDesbloqueiamConquistasNosLimites()
+    {
+        Jogo jogo = Novo("fase1", desenvolvimento: true, modo: "INFINITE");
+        LutarEPerder(jogo, 3);
+        Assert.Contains("Kawaii! She reaped 20 souls", SteamUserStats.UnlockedAchievements);
+        Assert.Contains("365 Indies", SteamUserStats.UnlockedAchievements);
+        Assert.Contains("Death is Winged", SteamUserStats.UnlockedAchievements);
+        Assert.DoesNotContain("Kawaii Deathuuuu", SteamUserStats.UnlockedAchievements);
+
+        jogo.Fazer("click ButtonMenu", "wait 2", "click AddSouls", "click Evoluir-Emmy");
+        Assert.Contains("I Comeback from Dead!", SteamUserStats.UnlockedAchievements);
+        jogo.Fazer("click IdolDireita", "click Comprar-Suu", "click Sim-Suu");
+        Assert.Contains("Cute Loli, Hum?", SteamUserStats.UnlockedAchievements);
+
+        // Stylist: the threshold counts one purchase, the next one unlocks.
+        jogo.Fazer("click AbrirLoja", "click AbaSkins", "click ComprarSkin-Suu-SKIN1");
+        Assert.DoesNotContain("Stylist", SteamUserStats.UnlockedAchievements);
+        jogo.Fazer("click IdolEsquerda", "click ComprarSkin-Emmy-SKIN1");
+        Assert.Contains("| Stylist", jogo.Tela());
+    }
+
+    [Fact]
+    public void GameOverInfinitoGuardaOMelhorNoPlacarEASelecaoDeFasesOBaixa()
+    {
+        Jogo jogo = Novo("fase1", modo: "INFINITE");
+        LutarEPerder(jogo, 3);
+        int melhor = Fase1.scoreInfinity;
+        Assert.True(melhor > 0);
+
+        // A worse game, then this machine's save loses its best: the board still holds it.
+        jogo.Fazer("click ButtonJogarNovamente", "wait 1");
+        LutarEPerder(jogo, 0);
+        Fase1.scoreInfinity = 0;
+        jogo.Fazer("click ButtonMenu", "wait 2");
+
+        Assert.Contains("== cena personagem", jogo.Tela());
+        Assert.Equal(melhor, Fase1.scoreInfinity);
+    }
+
+    [Fact]
+    public void SemSteamManagerOsComponentesSeDesligamEOJogoSegue()
+    {
+        Cenas.SemSteam = true;
+        Jogo jogo = Novo("fase1", desenvolvimento: true, modo: "INFINITE").Fazer("key K", "key U");
+
+        Assert.DoesNotContain(Engine.LiveObjects, o => o.GetComponent<SteamAchievements>() != null);
+        Assert.False(Engine.LiveObjects.Single(o => o.GetComponent<SteamRank>() != null).activeSelf);
+
+        LutarEPerder(jogo, 3);
+        Assert.True(Fase1.scoreInfinity > 0);
+        jogo.Fazer("click ButtonMenu", "wait 2");
+        Assert.Contains("== cena personagem", jogo.Tela());
+        Assert.Contains("[steam] conquistas: nenhuma", jogo.Tela());
+    }
+
+    [Fact]
+    public void TeclasDeDesenvolvimentoConcedemTravamEEnviamScore()
+    {
+        Jogo jogo = Novo(desenvolvimento: true).Fazer("key K");
+        Assert.Contains("Brain Collector Lv1", SteamUserStats.UnlockedAchievements);
+
+        jogo.Fazer("key C", "key U");
+        Assert.Contains("[steam] conquistas: nenhuma", jogo.Tela());
+
+        // The stage select, opened again, downloads the 1000 sent by U.
+        SceneManager.LoadScene("personagem");
+        jogo.Fazer("frames 3");
+        Assert.Equal(1000, Fase1.scoreInfinity);
+    }
+
+    [Fact]
+    public void ForaDoBuildDeDesenvolvimentoAsTeclasNaoFazemNada()
+    {
+        Jogo jogo = Novo().Fazer("key K", "key U");
+        SceneManager.LoadScene("personagem");
+        jogo.Fazer("frames 3");
+
+        Assert.Empty(SteamUserStats.UnlockedAchievements);
+        Assert.Equal(0, Fase1.scoreInfinity);
+    }
+}
