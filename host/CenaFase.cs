@@ -3,13 +3,16 @@ using System;
 using System.Collections.Generic;
 using Quametra;
 using Quametra.kawaiideathudesu.idol;
+using Quametra.kawaiideathudesu.idol.abigail;
 using Quametra.kawaiideathudesu.idol.emmy;
+using Quametra.kawaiideathudesu.idol.gummy;
+using Quametra.kawaiideathudesu.idol.suu;
 using Quametra.kawaiideathudesu.inimigo;
 using Quametra.kawaiideathudesu.inimigo.Factory;
 using UnityEngine;
 using UnityEngine.UI;
 using AudioEmmy = Quametra.kawaiideathudesu.idol.emmy.Audio;
-using FaseShow = Quametra.kawaiideathudesu.inimigo.Fase;
+using AudioGummy = Quametra.kawaiideathudesu.idol.gummy.Audio;
 using Object = UnityEngine.Object;
 
 namespace Host
@@ -40,7 +43,6 @@ namespace Host
             Screen.width = 1280;
             Screen.height = 720;
             ShowSettingScriptable show = Dados<ShowSettingScriptable>(ShowSetting);
-            show.fase = (FaseShow)(numero - 1);
 
             Camera camera = Camera();
             camera.gameObject.AddComponent<TremerCamera>();
@@ -48,20 +50,20 @@ namespace Host
             Set(camera.gameObject.AddComponent<FlashEffectCamera>(), "ImageFlash", flash).timeFlash = 0.2f;
             camera.gameObject.AddComponent<CameraController>();
 
-            // Os cliques são lidos antes da Entrada da idol, no mesmo frame.
+            // Built before the idol: the click is read before the idol's Entrada, in the same frame.
             Obj("PlanoClicavel").AddComponent<PlanoClicavel>();
 
-            // A idol, o HUD e os inimigos se acham pelo pai em comum.
+            // The idol, the HUD and the EnemyController find each other through their common parent.
             GameObject raiz = Obj("GameController");
             raiz.tag = "GameController";
-            FadeImage preto = Hud(raiz);
-            Idolo(raiz, preto);
+            GameObject hud = Hud(raiz);
+            Idolo(raiz, hud);
             Inimigos(raiz, show, numero);
 
             Obj("InicioPartida").AddComponent<InicioPartida>();
         }
 
-        private static FadeImage Hud(GameObject raiz)
+        private static GameObject Hud(GameObject raiz)
         {
             GameObject hud = ObjUi("HUD", raiz);
             ControladorUI ui = hud.AddComponent<ControladorUI>();
@@ -143,10 +145,10 @@ namespace Host
             TutorialController tutorial = ObjUi("TutorialController", hud).AddComponent<TutorialController>();
             tutorial.pc = ObjUi("PainelTutorialAtaque", hud, false);
             tutorial.mobile = ObjUi("PainelTutorialAtaqueMobile", hud, false);
-            return pause.blackImage;
+            return hud;
         }
 
-        private static void Idolo(GameObject raiz, FadeImage preto)
+        private static void Idolo(GameObject raiz, GameObject hud)
         {
             string nome = ControladorIdol.nomeIdolEscolhida;
             IdolScriptable dados = Dados<IdolScriptable>("Idols/" + nome + ".json");
@@ -175,13 +177,14 @@ namespace Host
             Entrada entrada = o.AddComponent<Entrada>();
             Set(entrada, "TutorialPC", Obj("PainelTutorialSkill", o).AddComponent<SpriteRenderer>().gameObject);
             Set(entrada, "TutorialMobile", Obj("PainelTutorialSkillMobile", o).AddComponent<SpriteRenderer>().gameObject);
-            Set(entrada, "blackImage", preto);
+            Set(entrada, "blackImage", hud.GetComponentInChildren<PauseButton>().blackImage);
             o.AddComponent<blinkSprite>();
-            Habilidade(o, raiz, nome);
+            Habilidade(o, raiz, hud, nome);
         }
 
-        // O componente da habilidade da idol escolhida e os objetos da cena que ele usa.
-        private static void Habilidade(GameObject idol, GameObject raiz, string nome)
+        // The chosen idol's skill component and the scene objects it uses; the audio names are the
+        // idol's specific sounds in the AudioController.
+        private static void Habilidade(GameObject idol, GameObject raiz, GameObject hud, string nome)
         {
             switch (nome)
             {
@@ -190,8 +193,8 @@ namespace Host
                     GameObject lapides = Obj("Lapides", raiz);
                     lapides.transform.position = new Vector3(0f, -2f, 0f);
                     lapide.ParentLapide = lapides.transform;
-                    lapide.LapidesLeft = new[] { Tumulo("LapideEsquerda1", lapides, -2f), Tumulo("LapideEsquerda2", lapides, -3.5f) };
-                    lapide.LapidesRight = new[] { Tumulo("LapideDireita1", lapides, 2f), Tumulo("LapideDireita2", lapides, 3.5f) };
+                    lapide.LapidesLeft = new[] { Gatilho("LapideEsquerda1", lapides, -2f), Gatilho("LapideEsquerda2", lapides, -3.5f) };
+                    lapide.LapidesRight = new[] { Gatilho("LapideDireita1", lapides, 2f), Gatilho("LapideDireita2", lapides, 3.5f) };
                     lapide._DanoEscolhido = 2;
                     lapide._TempoAtivacaoHabilidadeEscolhido = 8f;
                     lapide.DesativandoLapide = Clip(0.5f);
@@ -202,10 +205,60 @@ namespace Host
                         _agarrandoFa = new[] { new AudioEmmy.AudioAction { AudioName = "agarrandoFa" } },
                     };
                     break;
+                case "Suu":
+                    Kiss kiss = idol.AddComponent<Kiss>();
+                    kiss.CuteHeart = Prefab("CuteHeart");
+                    kiss.CuteHeartExplosao = Prefab("CuteHeartExplosao");
+                    kiss.Feitico = Prefab("Feitico");
+                    kiss.Feitico.AddComponent<BoxCollider2D>().isTrigger = true;
+                    kiss.Feitico.AddComponent<AreaKiss>();
+                    kiss.PontoOrigemFeitico = new[] { Obj("OrigemFeitico1", idol).transform, Obj("OrigemFeitico2", idol).transform, Obj("OrigemFeitico3", idol).transform };
+                    kiss.AnimacoesClip = new[] { Clip(0.5f), Clip(0.5f), Clip(0.6f) };
+                    kiss._TempoAtivacao = 8f;
+                    kiss._DanoEscolhido = 3;
+                    kiss._audio = new Kiss.Audio { _Beijo = new[] { new Kiss.Audio.AudioAction { AudioName = "beijo" } } };
+                    break;
+                case "Gummy":
+                    BiteSlime slime = idol.AddComponent<BiteSlime>();
+                    Set(slime, "BittersHabilidade", new[] { Gatilho("BiterEsquerda", idol, -1.5f).gameObject, Gatilho("BiterDireita", idol, 1.5f).gameObject });
+                    Set(slime, "VidaEscudoSlider", Barra("SliderEscudoSlime", ObjUi("EscudoSlime", hud, false)));
+                    Set(slime, "AnimacaoMordida", Clip(0.6f));
+                    Set(slime, "AnimacaoExitBiter", Clip(0.5f));
+                    Set(slime, "_audios", new AudioGummy { _BiterAttack = new[] { new AudioGummy.AudioAction { AudioName = "biterAttack" } } });
+                    break;
+                case "Abigail":
+                    CallTeddy teddy = idol.AddComponent<CallTeddy>();
+                    teddy.Coelhinho = Pet<Coelhinho>("Coelhinho", raiz);
+                    teddy.Coelhinho.TempoEnchendoVida = 3f;
+                    teddy.Coelhinho.QuantidadeVidaEncher = 20f;
+                    teddy.Gatinho = Pet<Gatinho>("Gatinho", raiz);
+                    teddy.Gatinho.TempoRelogioAtivado = 3f;
+                    teddy.Gatinho.TempoScaledTime = 0.5f;
+                    teddy.Ursinho = Pet<Ursinho>("Ursinho", raiz);
+                    teddy.Ursinho.TempoEscudoAtivado = 3f;
+                    teddy.Ursinho.QuantidadeDefesa = 0.5f;
+                    teddy.PetAnimacoes = new Animacoes
+                    {
+                        CoelhinhoInvocacao = Clip(0.5f), CoelhinhoHabilidade = Clip(0.5f), CoelhinhoSumindo = Clip(0.5f),
+                        GatinhoInvocacao = Clip(0.5f), GatinhoHabilidade = Clip(0.5f),
+                        UrinhoInvocacao = Clip(0.5f), UrinhoHabilidade = Clip(0.5f),
+                    };
+                    GameObject pontos = Obj("PontosPets", raiz);
+                    teddy.PontosMovimentacao = new[] { Gatilho("PontoPet1", pontos, -3f), Gatilho("PontoPet2", pontos, -1.5f), Gatilho("PontoPet3", pontos, 1.5f), Gatilho("PontoPet4", pontos, 3f) };
+                    teddy._TempoAtivacaoHabilidadeEscolhido = 8f;
+                    teddy.iconLifeCoelhinho = ObjUi("IconeVidaCoelhinho", hud);
+                    teddy.iconShieldUrsinho = ObjUi("IconeEscudoUrsinho", hud);
+                    teddy._audio = new CallTeddy.Audio
+                    {
+                        _teddySurgindo = new CallTeddy.Audio.AudioAction { AudioName = "teddySurgindo" },
+                        _teddyUsandoHabilidade = new CallTeddy.Audio.AudioAction { AudioName = "teddyUsandoHabilidade" },
+                    };
+                    break;
             }
         }
 
-        private static Transform Tumulo(string nome, GameObject pai, float x)
+        // A skill object on the ground at x from its parent: sprite, animator, trigger collider; starts off.
+        private static Transform Gatilho(string nome, GameObject pai, float x)
         {
             GameObject o = Obj(nome, pai, false);
             o.transform.localPosition = new Vector3(x, 0f, 0f);
@@ -213,6 +266,24 @@ namespace Host
             o.AddComponent<Animator>();
             o.AddComponent<BoxCollider2D>().isTrigger = true;
             return o.transform;
+        }
+
+        private static GameObject Prefab(string nome)
+        {
+            GameObject o = Obj(nome);
+            o.AddComponent<SpriteRenderer>();
+            o.AddComponent<Animator>();
+            Engine.MarkPrefab(o);
+            return o;
+        }
+
+        private static T Pet<T>(string nome, GameObject pai) where T : Component
+        {
+            GameObject o = Obj(nome, pai, false);
+            o.transform.position = new Vector3(0f, -2f, 0f);
+            o.AddComponent<SpriteRenderer>();
+            o.AddComponent<Animator>();
+            return o.AddComponent<T>();
         }
 
         private static void Inimigos(GameObject raiz, ShowSettingScriptable show, int numero)
@@ -255,7 +326,7 @@ namespace Host
             Set(produtora, "efeito", efeitos);
         }
 
-        // Pontos de um nivel num grupo no centro: o lado do ponto diz para onde o fã anda.
+        // One difficulty's spawn points, in a group at the centre: the side of a point is the way its fans walk.
         private static List<Transform> Pontos(string nome, GameObject pai, params float[] xs)
         {
             GameObject grupo = Obj(nome, pai);
@@ -266,14 +337,14 @@ namespace Host
                 ponto.transform.position = new Vector3(x, -2f, 0f);
                 SpawnerEnemy spawner = ponto.AddComponent<SpawnerEnemy>();
                 spawner.quantidadeExtraSpawn = 1;
-                // filho i do ponto recebe a wave i do nivel no ShowSetting
+                // child i of the point takes wave i of its level in the show setting
                 spawner.totalWavesSettings = new List<WaveSetting> { Obj("Wave1", ponto).AddComponent<WaveSetting>(), Obj("Wave2", ponto).AddComponent<WaveSetting>() };
                 pontos.Add(ponto.transform);
             }
             return pontos;
         }
 
-        // Prefab de fã: filho 0 é o ponto de recuo, filho 1 (da menina) o ponto do pulo para trás.
+        // A fan prefab: child 0 is the recoil point, child 1 (the girl's) the point of her leap back.
         private static GameObject Fa(string nome, TipoFa tipo, bool menina, int vida, float minimo, float maximo, Sprite cheio, Sprite vazio)
         {
             GameObject o = Obj(nome);

@@ -2,7 +2,6 @@
 // panels and their carry into the next scene, the music halved by pause and skill, the fans muted
 // at the end of a match. The host's screen print lists the sources that play ("[som] ...").
 using System.Linq;
-using System.Text.RegularExpressions;
 using Quametra.Audio;
 using UnityEngine;
 using Xunit;

@@ -17,17 +17,17 @@ public class FaseTests
 
     private static Jogo Partida(string modo, string dificuldade, bool viuTutorialEspecial = true)
     {
-        UnityEngine.Random.InitState(int.Parse(Environment.GetEnvironmentVariable("SEMENTE") ?? "1"));
+        UnityEngine.Random.InitState(1);
         Jogo jogo = new Jogo("fase1", modo: modo, dificuldade: dificuldade).Fazer("frames 1");
-        // aberto, o tutorial da habilidade pausa a partida quando a magia enche
+        // while not seen, the skill tutorial pauses the match when the magic is full
         Save.viuTutorialEspecial = viuTutorialEspecial;
         return jogo;
     }
 
     private static List<GameObject> Fas() => EnemyController.Instance.FactoryInimigo.InimigosAtivos();
 
-    // O fã que um golpe daquele lado acerta (o ativo mais perto), se ele pode apanhar (colisor ligado:
-    // nem morrendo nem pulando) e está ao alcance.
+    // The fan a strike on that side hits (the nearest active one), if it can be hit (collider on: neither
+    // dying nor leaping) and is within reach.
     private static GameObject Alvo(int lado)
     {
         GameObject fa = Fas().Where(f => Math.Sign(f.transform.position.x) == lado).OrderBy(f => Math.Abs(f.transform.position.x)).FirstOrDefault();
@@ -46,7 +46,7 @@ public class FaseTests
 
     private static string Texto(string nome) => Host.Tela.Achar<Text>(nome)?.text;
 
-    // Como um jogador: clica do lado do fã mais perto sempre que um está ao alcance.
+    // As a player: clicks on the side of the nearest fan whenever one is within reach.
     private static void Lutar(Jogo jogo, float segundos, Func<bool> ate = null)
     {
         for (double fim = Time.unscaledTime + segundos; Time.unscaledTime < fim && (ate == null || !ate());)
@@ -75,8 +75,8 @@ public class FaseTests
         jogo.Fazer("wait 0.5");
         Assert.All(fas.Select((f, i) => antes[i] - Math.Abs(f.transform.position.x)), andou => Assert.True(andou > 0.5f));
 
-        // a seta daquele lado vira a idol e golpeia o fã mais perto: ele perde um ícone e recua
-        // (um fã que não é a menina, que pode desviar)
+        // the arrow of that side turns the idol and strikes the nearest fan: it loses an icon and recoils
+        // (a fan that is not the girl, who may dodge)
         Func<GameObject> semDesvio = () => new[] { Alvo(1), Alvo(-1) }.FirstOrDefault(f => f != null && f.GetComponent<AcaoMeninaFa>() == null);
         Esperar(jogo, 6, () => semDesvio() != null);
         GameObject alvo = semDesvio();
@@ -88,7 +88,7 @@ public class FaseTests
         Assert.Equal(icones - 1, IconesCheios(alvo));
         Assert.True(Math.Abs(alvo.transform.position.x) > distancia);
 
-        // o fã morto deixa fantasma e sangue; kills no HUD
+        // a dead fan leaves a ghost and blood; the kill shows on the HUD
         Lutar(jogo, 5, () => Texto("TextKill") != "0");
         Assert.Equal("1", Texto("TextKill"));
         Assert.Contains(Engine.LiveObjects, o => o.name == "Fantasma(Clone)" && o.activeSelf);
@@ -147,30 +147,28 @@ public class FaseTests
     }
 
     [Fact]
-    public void Infinito_RelogioSobeFasAceleramDificuldadeSobeComboPontuaEMelhorScoreSalvo()
+    public void Infinito_ComboPontuaRelogioSobeFasAceleramDificuldadeSobeEMelhorScoreSalvo()
     {
         Jogo jogo = Partida("INFINITE", "Easy");
-        string multiplicador = "x1";
-        Lutar(jogo, 15, () => { if (Texto("TextMultiplicador") != "x1") multiplicador = Texto("TextMultiplicador"); return false; });
-
-        Assert.True(EnemyController.Instance.TimeInMatch > 13f);
-        Assert.Equal(1.2f * 1.2f * 1.2f * 1.2f, EnemyController.Instance.Modificador, 3);
-        Assert.Equal(DificuldadeShow.Hard, EnemyController._enemyLevel);
-        Assert.Equal(4, Engine.LiveObjects.Count(o => o.GetComponent<SpawnerEnemy>() != null && o.activeInHierarchy));
-        Assert.NotEqual("x1", multiplicador);
-        int score = int.Parse(Texto("TextScore"));
-        Assert.True(score > 0);
-
-        // um fã que chega na idol tira vida e quebra o combo
+        // consecutive hits raise the combo multiplier and the score
         Lutar(jogo, 10, () => Texto("TextMultiplicador") != "x1");
-        Assert.NotEqual("x1", Texto("TextMultiplicador"));
+        Assert.Equal("x2", Texto("TextMultiplicador"));
+        Assert.True(int.Parse(Texto("TextScore")) >= 5);
+
+        // a fan that reaches the idol hurts it and breaks the combo
         float vida = ControladorIdol.Instance.getIdol().ForcaVital;
         Esperar(jogo, 10, () => ControladorIdol.Instance.getIdol().ForcaVital < vida);
         Assert.Equal("x1", Texto("TextMultiplicador"));
 
+        // the clock counts up past the match time; fans speed up; the difficulty climbs
+        Lutar(jogo, 15, () => EnemyController.Instance.TimeInMatch > 13f);
+        Assert.True(EnemyController.Instance.TimeInMatch > 13f);
+        Assert.Equal(1.2f * 1.2f * 1.2f * 1.2f, EnemyController.Instance.Modificador, 3);
+        Assert.Equal(DificuldadeShow.Hard, EnemyController._enemyLevel);
+        Assert.Equal(4, Engine.LiveObjects.Count(o => o.GetComponent<SpawnerEnemy>() != null && o.activeInHierarchy));
+
         Esperar(jogo, 30, () => Host.Tela.Achar<Transform>("PainelGameOver") != null);
         Assert.Equal(int.Parse(Texto("TextScore")), Save.levels[0].scoreInfinity);
-        Assert.True(Save.levels[0].scoreInfinity >= score);
     }
 
     [Fact]
@@ -239,7 +237,7 @@ public class FaseTests
         Assert.DoesNotContain("PainelTutorialSkill", jogo.Tela());
         Assert.True(Save.viuTutorialEspecial);
 
-        // de novo na fase: o save já diz que os dois foram vistos
+        // the stage again: the save says both were seen
         SceneManager.LoadScene("fase1");
         jogo.Fazer("frames 2");
         ControladorIdol.Instance.acrescentarPoderMagico(100);

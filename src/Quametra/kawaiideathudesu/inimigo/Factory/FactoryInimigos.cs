@@ -141,7 +141,11 @@ namespace Quametra.kawaiideathudesu.inimigo.Factory
                 return escolhidoGo;
             }
 
-            return instanciarInimigo(escolhido);
+            escolhidoGo = instanciarInimigo(escolhido);
+            // Desligado e religado como as pre-instancias: o Initialize, que desliga o fã, roda antes do spawn.
+            escolhidoGo.SetActive(false);
+            escolhidoGo.SetActive(true);
+            return escolhidoGo;
         }
 
         private GameObject instanciarInimigo(int escolhido)
