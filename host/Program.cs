@@ -26,13 +26,7 @@ namespace Host
                 Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "kawaiideathudesu");
             Directory.CreateDirectory(Application.persistentDataPath);
 
-            Cenas.Registrar();
-            // The stage's mode and difficulty, as the menu's mode buttons set them.
-            if (modo != null || dificuldade != null) Cenas.DefinirModo(cena, modo ?? "TIMEATTACK", dificuldade ?? "Easy");
-            SceneManager.LoadScene(cena);
-            // The load happens at the end of the first frame; the scene's Start runs in the second.
-            Engine.Step();
-            Engine.Step();
+            Iniciar(cena, modo, dificuldade);
             Console.WriteLine("[host] cena '" + SceneManager.GetActiveScene().name + "' pronta; digite 'help' para os comandos");
 
             Comandos comandos = new Comandos(Console.Out);
@@ -43,6 +37,18 @@ namespace Host
             }
             Engine.Quit();
             return 0;
+        }
+
+        /// <summary>Registers the builders and loads the first scene (a stage with the mode and difficulty given).</summary>
+        public static void Iniciar(string cena, string modo, string dificuldade)
+        {
+            Cenas.Registrar();
+            // The stage's mode and difficulty, as the menu's mode buttons set them.
+            if (modo != null || dificuldade != null) Cenas.DefinirModo(cena, modo ?? "TIMEATTACK", dificuldade ?? "Easy");
+            SceneManager.LoadScene(cena);
+            // The load happens at the end of the first frame; the scene's Start runs in the second.
+            Engine.Step();
+            Engine.Step();
         }
     }
 }

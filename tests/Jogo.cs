@@ -22,12 +22,7 @@ public class Jogo
         Engine.DevelopmentBuild = desenvolvimento;
         Application.persistentDataPath = pastaSave ?? Path.Combine(Path.GetTempPath(), "kdd-testes", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
-        Cenas.Registrar();
-        if (modo != null || dificuldade != null) Cenas.DefinirModo(cena, modo ?? "TIMEATTACK", dificuldade ?? "Easy");
-        SceneManager.LoadScene(cena);
-        // The load happens at the end of the first frame; the scene's Start runs in the second.
-        Engine.Step();
-        Engine.Step();
+        Program.Iniciar(cena, modo, dificuldade);
         Comandos = new Comandos(Saida);
     }
 
