@@ -417,7 +417,7 @@ namespace Host
         {
             GameObject o = ObjUi(nome, pai);
             o.AddComponent<Image>();
-            return o.AddComponent<Button>();
+            return o.AddComponent<Quametra.UI.Button.ButtonQuametra>();
         }
 
         private static FadeImage Fade(string nome, GameObject pai)

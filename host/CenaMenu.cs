@@ -377,7 +377,7 @@ namespace Host
         {
             GameObject o = UiMenu(nome, pai, ativo);
             o.AddComponent<Image>();
-            return o.AddComponent<Button>();
+            return o.AddComponent<Quametra.UI.Button.ButtonQuametra>();
         }
     }
 }

@@ -108,8 +108,8 @@ public class ControladorIdol : QuametraBehaviour
 
         Vector2 centro = getIdol().transform.position;
         GameObject fa = EnemyController.Instance.FactoryInimigo.InimigoAtivado(centro, _direita);
-        // um fã morto segue ativo durante a animação da morte: o golpe vai no fã vivo mais perto
-        if (fa != null && fa.GetComponent<AcaoInimigo>().InimigoMorto)
+        // um fã morrendo segue ativo durante a animação da morte: o golpe vai no fã vivo mais perto
+        if (fa != null && !PodeSerGolpeado(fa))
         {
             fa = faVivoMaisPerto(centro);
         }
@@ -131,7 +131,7 @@ public class ControladorIdol : QuametraBehaviour
         foreach (GameObject fa in EnemyController.Instance.FactoryInimigo.InimigosAtivos())
         {
             bool ladoCerto = _direita ? fa.transform.position.x > centro.x : fa.transform.position.x <= centro.x;
-            if (!ladoCerto || fa.GetComponent<AcaoInimigo>().InimigoMorto)
+            if (!ladoCerto || !PodeSerGolpeado(fa))
             {
                 continue;
             }
@@ -141,6 +141,12 @@ public class ControladorIdol : QuametraBehaviour
             }
         }
         return escolhido;
+    }
+
+    // morto pelo dano, ou com o colisor desligado: evaporando depois de tocar a idol, ou no pulo da menina
+    private static bool PodeSerGolpeado(GameObject fa)
+    {
+        return !fa.GetComponent<AcaoInimigo>().InimigoMorto && fa.GetComponent<Collider2D>().enabled;
     }
 
     /// <summary>

@@ -8,11 +8,8 @@ using Xunit;
 
 public class AudioTests
 {
-    /// <summary>A new game: the volumes start from the Inspector's, as on a fresh start.</summary>
     private static Jogo Iniciar(string cena)
     {
-        AudioController.definindoVolumes = false;
-        UnityEngine.Random.InitState(1);
         return cena.StartsWith("fase") ? new Jogo(cena, modo: "TIMEATTACK", dificuldade: "Easy") : new Jogo(cena);
     }
 

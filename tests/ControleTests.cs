@@ -11,11 +11,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class ControleTests : IDisposable
+public class ControleTests
 {
-    /// <summary>The pad's navigation mode is a static of the game: the tests after these start in mouse mode.</summary>
-    public void Dispose() => MovimentUIController.ControleJoystick = false;
-
     private static IControl Slot(int i) => ControleManage.Instance.Controls[i];
 
     private static Animator Animador => ControladorIdol.Instance.Animacoes.Animador;
@@ -25,7 +22,6 @@ public class ControleTests : IDisposable
     /// <summary>A match already running, with the skill's tutorial already seen.</summary>
     private static Jogo Partida()
     {
-        UnityEngine.Random.InitState(1);
         Jogo jogo = new Jogo("fase1", modo: "TIMEATTACK", dificuldade: "Easy");
         KawaiiAutoSave.Instance.kawaiiSaveFile.viuTutorialEspecial = true;
         return jogo.Fazer("wait 2");

@@ -76,7 +76,6 @@ public class CoreTests
     /// its active spawn points mid-match.</summary>
     private static Jogo PartidaComClones(string dificuldade)
     {
-        UnityEngine.Random.InitState(1);
         Jogo jogo = new Jogo("fase1", modo: "TIMEATTACK", dificuldade: dificuldade);
         EnemyController._enemyStructConfig.timeIntensityBegin = 3f;
         EnemyController._enemyStructConfig.timeIntensityFinish = 7f;

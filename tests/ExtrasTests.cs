@@ -120,20 +120,14 @@ public class ExtrasTests
     [Fact]
     public void Fase7UsaOAssetDaIdolEscolhida()
     {
-        ControladorIdol.nomeIdolEscolhida = "Suu";
-        ControladorIdol.tipoIdolEscolhida = Quametra.kawaiideathudesu.idol.TipoIdol.IdolSuccubus;
-        try
+        new Jogo("fase7", opcoes: () =>
         {
-            new Jogo("fase7").Fazer("frames 1");
-            GameObject prupru = Obj("Prupru");
-            Assert.Equal("Prupru-Suu", prupru.GetComponent<SpriteRenderer>().sprite.name);
-            Assert.Equal("Prupru-Suu", prupru.GetComponent<Animator>().runtimeAnimatorController.name);
-        }
-        finally
-        {
-            ControladorIdol.nomeIdolEscolhida = "Emmy";
-            ControladorIdol.tipoIdolEscolhida = Quametra.kawaiideathudesu.idol.TipoIdol.idolZumbi;
-        }
+            ControladorIdol.nomeIdolEscolhida = "Suu";
+            ControladorIdol.tipoIdolEscolhida = Quametra.kawaiideathudesu.idol.TipoIdol.IdolSuccubus;
+        }).Fazer("frames 1");
+        GameObject prupru = Obj("Prupru");
+        Assert.Equal("Prupru-Suu", prupru.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Prupru-Suu", prupru.GetComponent<Animator>().runtimeAnimatorController.name);
     }
 
     [Fact]

@@ -17,7 +17,6 @@ public class FaseTests
 
     private static Jogo Partida(string modo, string dificuldade, bool viuTutorialEspecial = true)
     {
-        UnityEngine.Random.InitState(1);
         Jogo jogo = new Jogo("fase1", modo: modo, dificuldade: dificuldade).Fazer("frames 1");
         // while not seen, the skill tutorial pauses the match when the magic is full
         Save.viuTutorialEspecial = viuTutorialEspecial;

@@ -7,21 +7,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests
 {
-    // The chosen idol and the volumes are static (they outlive scene loads): every test starts, and
-    // leaves, with the first idol and the Inspector volumes.
-    public MenuTests() => Padrao();
-
-    public void Dispose() => Padrao();
-
-    internal static void Padrao()
-    {
-        AudioController.definindoVolumes = false;
-        ControladorIdol.nomeIdolEscolhida = Quametra.kawaiideathudesu.save.ArquivoSave.NomePrimeiraIdol;
-        ControladorIdol.tipoIdolEscolhida = Quametra.kawaiideathudesu.save.ArquivoSave.TipoPrimeiraIdol;
-    }
-
     // The menu after its first frame (the load builds the scene at the end of a frame; Start runs in the next).
     public static Jogo Menu(bool desenvolvimento = false, string pastaSave = null) =>
         new Jogo(desenvolvimento: desenvolvimento, pastaSave: pastaSave).Fazer("frames 1");

@@ -7,7 +7,6 @@ using Xunit;
 
 public class SaveTests
 {
-    public SaveTests() => MenuTests.Padrao();
 
     [Fact]
     public void SoulsSobrevivemAoReinicio()

@@ -13,32 +13,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class SteamTests : IDisposable
+public class SteamTests
 {
-    // Buying an idol changes the chosen idol (static); --sem-steam is static too.
-    public void Dispose()
+    private static Jogo Novo(string cena = Cenas.Primeira, bool desenvolvimento = false, string modo = null, bool semSteam = false)
     {
-        MenuTests.Padrao();
-        Cenas.SemSteam = false;
-    }
-
-    /// <summary>
-    /// Engine.Reset destroys the objects without telling them, so the game's static events still
-    /// hold the handlers of an earlier test's components; they are dropped before the game starts.
-    /// </summary>
-    private static Jogo Novo(string cena = Cenas.Primeira, bool desenvolvimento = false, string modo = null)
-    {
-        ControladorUI.eventoScores = null;
-        ControladorUI.eventoKills = null;
-        GameOver.eventoGameOver = null;
-        GameOver.eventoGameScore = null;
-        VitoriaPartida.eventoVitoria = null;
-        LojaController.EventoComprarSkin = null;
-        PersonagemController.comprarIdolEvento = null;
-        PersonagemController.uparIdolEvento = null;
-        FaseShop.definirScoreFase = null;
-        UnityEngine.Random.InitState(1);
-        Jogo jogo = new Jogo(cena, desenvolvimento, modo: modo).Fazer("frames 1");
+        Jogo jogo = new Jogo(cena, desenvolvimento, modo: modo, opcoes: () => Cenas.SemSteam = semSteam).Fazer("frames 1");
         if (cena != Cenas.Primeira) KawaiiAutoSave.Instance.kawaiiSaveFile.viuTutorialEspecial = true;
         return jogo;
     }
@@ -103,8 +82,7 @@ public class SteamTests : IDisposable
     [Fact]
     public void SemSteamManagerOsComponentesSeDesligamEOJogoSegue()
     {
-        Cenas.SemSteam = true;
-        Jogo jogo = Novo("fase1", desenvolvimento: true, modo: "INFINITE").Fazer("key K", "key U");
+        Jogo jogo = Novo("fase1", desenvolvimento: true, modo: "INFINITE", semSteam: true).Fazer("key K", "key U");
 
         Assert.DoesNotContain(Engine.LiveObjects, o => o.GetComponent<SteamAchievements>() != null);
         Assert.False(Engine.LiveObjects.Single(o => o.GetComponent<SteamRank>() != null).activeSelf);

@@ -253,7 +253,7 @@ namespace Quametra.kawaiideathudesu.idol.suu
            _maximoPoderMagico = _idol.MaximoPoderMagico;
             _contradorTempoDescrecimoPoderMagico = 0;
             _iniciarContagemDecrescimo = true;
-            AudioController.Instance.AtivarHabilidade(_idol.tipoIdol);
+            _idol.Audio.AtivarHabilidade();
             _idol.Animacoes.usarHabilidade("habilidade");
             StartCoroutine(FinalizarEntryHabilidadeSuu(_idol.Animacoes.SkillIdol.length));
 
