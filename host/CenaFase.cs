@@ -135,12 +135,31 @@ namespace Host
             Set(pause, "_sfxButton_OFF", Botao("ButtonSfxOff", painelPause));
             Set(pause, "_controlMusicVolume", Barra("SliderMusica", painelPause));
             Set(pause, "_controlSfxVolume", Barra("SliderSfx", painelPause));
+            Botao("MutarMusica", painelPause).onClick.AddListener(pause._volumeMusica);
+            Botao("MutarSfx", painelPause).onClick.AddListener(pause._volumeSfx);
             pause._Disable = new GameObject[0];
             pause.blackImage = Fade("BlackImagePause", hud);
             foreach (GameObject painel in new[] { painelPause, ui.painelGameOver, ui.painelVitoria })
             {
                 Botao("ButtonMenu", painel).onClick.AddListener(() => pause._retornarSelecaoPersonagem(Primeira));
             }
+
+            // The skill splash: the chosen idol's picture (one image per idol) over a dark screen.
+            GameObject splash = ObjUi("AtivacaoSkill", hud);
+            splash.AddComponent<Image>();
+            splash.AddComponent<Animator>();
+            AtivacaoSkill ativacao = splash.AddComponent<AtivacaoSkill>();
+            Set(ativacao, "blackImage", Fade("BlackImageSkill", hud));
+            Set(ativacao, "personagemImage", Fade("ImagemIdolSkill", splash));
+            List<Image> imagensIdols = new List<Image>();
+            foreach (string nome in Idols)
+            {
+                Image imagem = ObjUi("Splash-" + nome, splash, false).AddComponent<Image>();
+                imagem.sprite = new Sprite { name = "splash-" + nome };
+                imagem.gameObject.AddComponent<TypeGameObjectActiveIdol>().tipoIdol = Dados<IdolScriptable>("Idols/" + nome + ".json").skinsList[0].tipoIdol;
+                imagensIdols.Add(imagem);
+            }
+            Set(ativacao, "listaImagensIdols", imagensIdols.ToArray());
 
             TutorialController tutorial = ObjUi("TutorialController", hud).AddComponent<TutorialController>();
             tutorial.pc = ObjUi("PainelTutorialAtaque", hud, false);
@@ -152,6 +171,15 @@ namespace Host
         {
             string nome = ControladorIdol.nomeIdolEscolhida;
             IdolScriptable dados = Dados<IdolScriptable>("Idols/" + nome + ".json");
+            // Each skin's animators for its skill objects, found by name by TrocarSkinHabilidade.
+            foreach (SkinIdol skin in dados.skinsList)
+            {
+                skin.habilidadeSkin = Array.ConvertAll(ObjetosHabilidade[nome], objeto => new SkinIdol.SkinHabilidade
+                {
+                    nome = objeto,
+                    AnimadorCriacaoObjecto = new RuntimeAnimatorController { name = objeto + "-" + skin.tipoSkin },
+                });
+            }
             GameObject o = Obj("Idol", raiz);
             o.tag = "Player";
             o.transform.position = new Vector3(0f, -2f, 0f);
@@ -181,6 +209,15 @@ namespace Host
             o.AddComponent<blinkSprite>();
             Habilidade(o, raiz, hud, nome);
         }
+
+        /// <summary>The skill objects whose look follows the chosen skin, by idol.</summary>
+        private static readonly Dictionary<string, string[]> ObjetosHabilidade = new Dictionary<string, string[]>
+        {
+            { "Emmy", new[] { "Lapide" } },
+            { "Suu", new[] { "Feitico" } },
+            { "Gummy", new string[0] },
+            { "Abigail", new[] { "Coelhinho", "Gatinho", "Ursinho" } }
+        };
 
         // The chosen idol's skill component and the scene objects it uses; the audio names are the
         // idol's specific sounds in the AudioController.

@@ -65,8 +65,7 @@ public class AudioTests
 
         // no painel de pausa: o slider da musica e o botao que liga os efeitos de novo
         jogo.Fazer("click ButtonPause", "click ButtonMusicaOn", "slider SliderMusica 0.6");
-        Host.Tela.Achar<PauseButton>("Pause")._volumeSfx();
-        jogo.Fazer("frames 1");
+        jogo.Fazer("click MutarSfx");
         tela = jogo.Tela();
         Assert.Contains("[som] SFX-Manage-Music-Fase1: musica-fase1 volume 0.6", tela);
         Assert.Contains("[som] SFX-Manager-Plateia: plateia volume 0.7", tela);
