@@ -1,7 +1,6 @@
 // Keyboard and gamepad: ControleManage (kept across loads; a later copy destroys itself), the pad
 // navigation of the scene's panels (MovimentUIController and its Panel components, put on the objects
-// the scene's builder made, found by name) and, in a development build, the test objects TestControl
-// and TestInput.
+// the scene's builder made, found by name).
 using System.Collections.Generic;
 using System.Linq;
 using Quametra.Controler;
@@ -26,17 +25,9 @@ namespace Host
                 // Na partida o START pausa e volta.
                 Navegacao("Partida", ("Partida", BotaoPad("ButtonPause", JoystickButton.COMMAND)));
             }
-            else
+            else if (cena == Primeira)
             {
                 NavegacaoMenu();
-            }
-
-            if (Engine.DevelopmentBuild)
-            {
-                TestControl teste = Obj("TestControl").AddComponent<TestControl>();
-                teste.Cubo = Obj("Cubo", teste.gameObject);
-                teste.Cubo.AddComponent<Renderer>();
-                Obj("TestInput").AddComponent<TestInput>();
             }
         }
 

@@ -27,12 +27,6 @@ namespace Host
 
             Obj("AjustarFrameRate").AddComponent<AjustarFrameRateApplication>();
 
-            // Objeto de teste do desenvolvedor: loga a cada frame, só numa build de desenvolvimento.
-            if (Engine.DevelopmentBuild)
-            {
-                Obj("CsvTest").AddComponent<CsvTest>();
-            }
-
             if (cena.StartsWith("fase"))
             {
                 ExtrasFase(int.Parse(cena.Substring(4)));

@@ -107,10 +107,12 @@ public class ControleTests
     }
 
     [Fact]
-    public void TestControlETestInputMostramOPadEOEixo()
+    public void CenaDeTesteLogaOPadOEixoEOsUpdates()
     {
-        Jogo jogo = new Jogo(desenvolvimento: true);
-        Assert.Contains("Nenhum Controle disponível para o player PLAYER1", Log(jogo, "frames 1"));
+        Jogo jogo = new Jogo("teste");
+        string inicio = Log(jogo, "frames 1");
+        Assert.Contains("Nenhum Controle disponível para o player PLAYER1", inicio);
+        Assert.Contains("Update", inicio);
 
         string log = Log(jogo, "pad attach", "pad press A", "pad stick -1 0");
         Assert.Contains("Horizontal :-1", log);

@@ -154,7 +154,7 @@ public class ExtrasTests
     }
 
     [Fact]
-    public void FrameRateCsvTestEJogarDeNovo()
+    public void FrameRateEJogarDeNovo()
     {
         Application.targetFrameRate = -1;
         StringWriter log = new StringWriter();
@@ -162,10 +162,9 @@ public class ExtrasTests
         Console.SetOut(log);
         try
         {
-            var jogo = new Jogo("fase1", desenvolvimento: true).Fazer("frames 2");
+            var jogo = new Jogo("fase1").Fazer("frames 2");
             Assert.Equal(60, Application.targetFrameRate);
             Assert.Contains("Frame Rate: 60", log.ToString());
-            Assert.True(log.ToString().Split('\n').Count(l => l.Trim() == "Update") >= 2);
 
             // Fim de partida: jogar de novo carrega a fase outra vez.
             ControladorIdol.Instance.levarDano(1000);
