@@ -257,7 +257,8 @@ namespace Host
                     break;
                 case "Gummy":
                     BiteSlime slime = idol.AddComponent<BiteSlime>();
-                    Set(slime, "BittersHabilidade", new[] { Gatilho("BiterEsquerda", idol, -1.5f).gameObject, Gatilho("BiterDireita", idol, 1.5f).gameObject });
+                    // The slime's own left and right mouths: her left is on the screen's right while she faces left (y 0).
+                    Set(slime, "BittersHabilidade", new[] { Gatilho("BiterEsquerda", idol, 1.5f).gameObject, Gatilho("BiterDireita", idol, -1.5f).gameObject });
                     Set(slime, "VidaEscudoSlider", Barra("SliderEscudoSlime", ObjUi("EscudoSlime", hud, false)));
                     Set(slime, "AnimacaoMordida", Clip(0.6f));
                     Set(slime, "AnimacaoExitBiter", Clip(0.5f));

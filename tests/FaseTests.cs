@@ -37,7 +37,7 @@ public class FaseTests
 
     private static string Clique(GameObject fa) => fa.transform.position.x > 0 ? "mouse 1000 360" : "mouse 280 360";
 
-    private static int IconesCheios(GameObject fa)
+    internal static int IconesCheios(GameObject fa)
     {
         Transform vidas = Enumerable.Range(0, fa.transform.childCount).Select(fa.transform.GetChild).First(t => t.name == "Vidas");
         return Enumerable.Range(0, vidas.childCount).Count(i => vidas.GetChild(i).GetComponent<SpriteRenderer>().sprite?.name == "vida-cheia");
@@ -46,7 +46,7 @@ public class FaseTests
     private static string Texto(string nome) => Host.Tela.Achar<Text>(nome)?.text;
 
     // As a player: clicks on the side of the nearest fan whenever one is within reach.
-    private static void Lutar(Jogo jogo, float segundos, Func<bool> ate = null)
+    internal static void Lutar(Jogo jogo, float segundos, Func<bool> ate = null)
     {
         for (double fim = Time.unscaledTime + segundos; Time.unscaledTime < fim && (ate == null || !ate());)
         {
@@ -56,7 +56,7 @@ public class FaseTests
         }
     }
 
-    private static void Esperar(Jogo jogo, float segundos, Func<bool> ate)
+    internal static void Esperar(Jogo jogo, float segundos, Func<bool> ate)
     {
         for (double fim = Time.unscaledTime + segundos; Time.unscaledTime < fim && !ate();) jogo.Fazer("wait 0.1");
     }
