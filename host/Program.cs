@@ -33,7 +33,8 @@ namespace Host
             string linha;
             while ((linha = Console.ReadLine()) != null)
             {
-                if (!comandos.Executar(linha)) break;
+                // quit, or the game itself quit (Application.Quit).
+                if (!comandos.Executar(linha) || Engine.QuitRequested) break;
             }
             Engine.Quit();
             return 0;

@@ -1,7 +1,5 @@
 // Stand-in for Easy Mobile's EasyMobile.InAppPurchasing, IAPProduct and EM_Settings (the app stores are not rebuilt):
-// billing answers unpaid: the store does not initialize, no product is owned and every purchase fails. Only a test's
-// own call to InAppPurchasing.SetOwnedProductsForTests opens a store in which the products it names are owned and can
-// be bought.
+// billing answers unpaid: the store does not initialize, no product is owned and every purchase fails.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Purchasing;
@@ -16,18 +14,6 @@ namespace EasyMobile
         public static event Action<IAPProduct> PurchaseCompleted;
         public static event Action<IAPProduct> PurchaseFailed;
         public static event Action<IAPProduct> PromotionalPurchaseIntercepted;
-
-        // null: no store (unpaid). Otherwise the names of the products a test made owned.
-        static HashSet<string> produtosDeTeste;
-
-        /// <summary>
-        /// For tests only. With names, opens a store where those products are owned and their purchase succeeds
-        /// (other purchases still fail); with null, goes back to unpaid (no store).
-        /// </summary>
-        public static void SetOwnedProductsForTests(params string[] productNames)
-        {
-            produtosDeTeste = productNames == null ? null : new HashSet<string>(productNames);
-        }
 
         public static void InitializePurchasing()
         {
@@ -44,7 +30,7 @@ namespace EasyMobile
 
         public static bool IsInitialized()
         {
-            return produtosDeTeste != null;
+            return false;
         }
 
         public static void Purchase(string productName)
@@ -68,7 +54,7 @@ namespace EasyMobile
 
         public static bool IsProductOwned(string productName)
         {
-            return produtosDeTeste != null && productName != null && produtosDeTeste.Contains(productName);
+            return false;
         }
 
         public static IAPProduct[] GetAllIAPProducts()
