@@ -54,13 +54,10 @@ namespace UnityEngine
         public float speed { get => m_Speed; set => m_Speed = value; }
 
         public void SetTrigger(string name) => Bools[name] = true;
-        public void ResetTrigger(string name) => Bools[name] = false;
         public void SetBool(string name, bool value) => Bools[name] = value;
         public bool GetBool(string name) => Bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => Floats[name] = value;
-        public float GetFloat(string name) => Floats.TryGetValue(name, out float v) ? v : 0f;
         public void SetInteger(string name, int value) => Ints[name] = value;
-        public int GetInteger(string name) => Ints.TryGetValue(name, out int v) ? v : 0;
 
         // Unity calls OnStateUpdate on every frame of a state: here, of each state whose bool is on.
         private void Update()

@@ -45,13 +45,5 @@ namespace UnityEngine
             var local = new Vector3((vx * 2f - 1f) * m_OrthographicSize * aspect, (vy * 2f - 1f) * m_OrthographicSize, position.z);
             return transform.position + transform.rotation * local;
         }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float vx = local.x / (m_OrthographicSize * aspect) * 0.5f + 0.5f;
-            float vy = local.y / m_OrthographicSize * 0.5f + 0.5f;
-            return new Vector3(m_Rect.x * Screen.width + vx * pixelWidth, m_Rect.y * Screen.height + vy * pixelHeight, local.z);
-        }
     }
 }

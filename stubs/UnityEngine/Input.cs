@@ -106,12 +106,9 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
         public static bool anyKeyDown => keysDown.Count > 0 || buttonsDown.Count > 0;
 
-        public static bool GetMouseButton(int button) => buttonsHeld.Contains(button);
         public static bool GetMouseButtonDown(int button) => buttonsDown.Contains(button);
-        public static bool GetMouseButtonUp(int button) => buttonsUp.Contains(button);
 
         public static int touchCount => currentTouches.Length;
         public static Touch GetTouch(int index) => currentTouches[index];

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public virtual string name { get => _name; set => _name = value; }
 
-        public int GetInstanceID() => id;
 
         public override string ToString() => name + " (" + GetType().Name + ")";
         public override bool Equals(object other) => ReferenceEquals(this, other);

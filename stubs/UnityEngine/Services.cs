@@ -15,10 +15,8 @@ namespace UnityEngine
         public static float timeScale { get => _timeScale; set => _timeScale = Math.Max(0f, value); }
         public static float deltaTime => Engine.FrameDelta * _timeScale;
         public static float unscaledDeltaTime => Engine.FrameDelta;
-        public static float fixedDeltaTime => deltaTime;
         public static float time => (float)scaledClock;
         public static float unscaledTime => (float)unscaledClock;
-        public static float realtimeSinceStartup => (float)unscaledClock;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float frame)
