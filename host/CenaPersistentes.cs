@@ -43,7 +43,7 @@ namespace Host
         public static void Persistentes()
         {
             KawaiiAutoSave save = Obj("KawaiiAutoSave").AddComponent<KawaiiAutoSave>();
-            save.Identifier = "kawaiideathudesu.save";
+            save.Identifier = "jogo.save";
             save.loadOnAwake = true;
             save.loadOnStart = false;
 

@@ -23,7 +23,7 @@ namespace Host
                 else if (arg.StartsWith("--dificuldade=")) dificuldade = arg.Substring(14);
             }
             if (string.IsNullOrEmpty(Application.persistentDataPath))
-                Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "kawaiideathudesu");
+                Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "jogo-idol");
             Directory.CreateDirectory(Application.persistentDataPath);
 
             Iniciar(cena, modo, dificuldade);

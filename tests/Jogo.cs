@@ -22,7 +22,7 @@ public class Jogo
         // What this run starts with that a new process does not have (a host option, the idol chosen in a run before).
         opcoes?.Invoke();
         Engine.DevelopmentBuild = desenvolvimento;
-        Application.persistentDataPath = pastaSave ?? Path.Combine(Path.GetTempPath(), "kdd-testes", Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = pastaSave ?? Path.Combine(Path.GetTempPath(), "jogo-testes", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
         Program.Iniciar(cena, modo, dificuldade);
         Comandos = new Comandos(Saida);

@@ -23,9 +23,9 @@ public class SaveTests
     [Fact]
     public void ArquivoIlegivelComecaUmSaveNovo()
     {
-        string pasta = Path.Combine(Path.GetTempPath(), "kdd-testes", System.Guid.NewGuid().ToString("N"));
+        string pasta = Path.Combine(Path.GetTempPath(), "jogo-testes", System.Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(pasta);
-        File.WriteAllText(Path.Combine(pasta, "kawaiideathudesu.save"), "{ isto não é um save");
+        File.WriteAllText(Path.Combine(pasta, "jogo.save"), "{ isto não é um save");
 
         Jogo jogo = MenuTests.Menu(pastaSave: pasta);
         Assert.Contains("[texto] Souls: 0", jogo.Tela());
