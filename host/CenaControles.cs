@@ -38,41 +38,41 @@ namespace Host
         private static void NavegacaoMenu()
         {
             // O ponteiro anda de fase em fase e o A clica no jogar da fase.
-            GameObject fases = AcharControles("Fases");
+            GameObject fases = Achar("Fases");
             SelectableListButton listaFases = fases.AddComponent<SelectableListButton>();
             listaFases._joystickButton = JoystickButton.A;
             listaFases._Content = new List<SelectableListButton.Content>();
-            for (int n = 1; AcharControles("Jogar-Fase" + n) != null; n++)
+            for (int n = 1; Achar("Jogar-Fase" + n) != null; n++)
             {
                 listaFases._Content.Add(new SelectableListButton.Content
                 {
-                    _SelectContent = new[] { AcharControles("Jogar-Fase" + n) },
-                    _Ancor = AcharControles("Fase" + n).GetComponent<RectTransform>(),
+                    _SelectContent = new[] { Achar("Jogar-Fase" + n) },
+                    _Ancor = Achar("Fase" + n).GetComponent<RectTransform>(),
                     _offsetIndicator = new Vector2(0f, -60f)
                 });
             }
-            listaFases._Apointment = UiControles("PonteiroFases", fases).GetComponent<RectTransform>();
+            listaFases._Apointment = Ui("PonteiroFases", fases).GetComponent<RectTransform>();
             listaFases._IndicationPressButton = Dica("DicaFases", fases);
             // Começa desligada (a navegação a liga): o Start dela já lê o controle do jogador um.
             listaFases.enabled = false;
 
             // Os modos da fase escolhida, lado a lado; as setas só aparecem no modo do controle.
-            GameObject painelModos = AcharControles("PainelModos");
+            GameObject painelModos = Achar("PainelModos");
             Scroll modos = painelModos.AddComponent<Scroll>();
             modos._joystickButton = JoystickButton.A;
             modos._Content = Enumerable.Range(0, painelModos.transform.childCount)
                 .Select(i => painelModos.transform.GetChild(i).gameObject)
                 .Where(o => o.GetComponent<ModoJogo>() != null)
-                .Select(o => new Scroll.Content { _SelectContent = o, _selectBox = UiControles("Selecao-" + o.name, o), _indication = Dica("Dica-" + o.name, o), _Botoes = new ButtonQuametra[0] })
+                .Select(o => new Scroll.Content { _SelectContent = o, _selectBox = Ui("Selecao-" + o.name, o), _indication = Dica("Dica-" + o.name, o), _Botoes = new ButtonQuametra[0] })
                 .ToList();
-            modos._left = BotaoControles("ModoEsquerda", painelModos);
-            modos._right = BotaoControles("ModoDireita", painelModos);
+            modos._left = Botao("ModoEsquerda", painelModos);
+            modos._right = Botao("ModoDireita", painelModos);
             modos._Button = new ButtonQuametra[0];
             modos._changeEvent = new UnityEvent();
 
             // Configurações: START abre (com o volume da música à mostra) e fecha; o direcional muda o
             // volume e B o esconde.
-            GameObject volumeMusica = AcharControles("VolumeMusica");
+            GameObject volumeMusica = Achar("VolumeMusica");
             ButtonList engrenagem = BotaoPad("Engrenagem", JoystickButton.COMMAND);
             engrenagem._reverse = true;
             engrenagem._PanelSelect = new[] { "Configuracao", "Fases" };
@@ -84,10 +84,10 @@ namespace Host
             volume._indication = Dica("Dica-VolumeMusica", volumeMusica);
 
             // Loja: LB e RB trocam de aba, o direcional troca de idol, B fecha.
-            GameObject painelLoja = AcharControles("PainelLoja");
+            GameObject painelLoja = Achar("PainelLoja");
             Tabs abas = painelLoja.AddComponent<Tabs>();
             abas._Content = new[] { "AbaInformacoes", "AbaCaracteristicas", "AbaSkins" }
-                .Select(aba => new Tabs.Content { _SelectContent = AcharControles(aba), EnableObjects = new GameObject[0], DisableObjects = new GameObject[0] })
+                .Select(aba => new Tabs.Content { _SelectContent = Achar(aba), EnableObjects = new GameObject[0], DisableObjects = new GameObject[0] })
                 .ToList();
             abas._indicationLeft = Dica("DicaAbaEsquerda", painelLoja);
             abas._indicationRight = Dica("DicaAbaDireita", painelLoja);
@@ -104,7 +104,7 @@ namespace Host
             foreach (var (botao, tela) in listaFases._Content.Select(c => (c._SelectContent[0].name, "Modos"))
                 .Concat(new[] { ("FecharModos", "Fases"), ("AbrirLoja", "Loja"), ("FecharLoja", "Fases") }))
             {
-                Button b = AcharControles(botao).GetComponent<Button>();
+                Button b = Achar(botao).GetComponent<Button>();
                 b.onClick.AddListener(navegacao._CleanSelectPanel);
                 b.onClick.AddListener(() => navegacao._ChoosenSelectPanel(tela));
             }
@@ -132,36 +132,17 @@ namespace Host
         /// <summary>A ButtonList on the builder's button NOME: the pad's button clicks it.</summary>
         private static ButtonList BotaoPad(string nome, JoystickButton botao)
         {
-            ButtonList lista = AcharControles(nome).AddComponent<ButtonList>();
+            ButtonList lista = Achar(nome).AddComponent<ButtonList>();
             lista._joystickButton = botao;
             lista._DisableObjects = new GameObject[0];
             lista._EnableObjects = new GameObject[0];
             return lista;
         }
 
-        private static GameObject AcharControles(string nome)
-        {
-            return Engine.LiveObjects.FirstOrDefault(o => o.name == nome);
-        }
-
-        private static GameObject UiControles(string nome, GameObject pai, bool ativo = true)
-        {
-            GameObject o = Obj(nome, pai, ativo);
-            o.AddComponent<RectTransform>();
-            return o;
-        }
-
         /// <summary>The icon of the button to press, next to what it acts on.</summary>
         private static Image Dica(string nome, GameObject pai)
         {
-            return UiControles(nome, pai).AddComponent<Image>();
-        }
-
-        private static ButtonQuametra BotaoControles(string nome, GameObject pai)
-        {
-            GameObject o = UiControles(nome, pai);
-            o.AddComponent<Image>();
-            return o.AddComponent<ButtonQuametra>();
+            return Ui(nome, pai).AddComponent<Image>();
         }
     }
 }

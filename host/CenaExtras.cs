@@ -39,10 +39,10 @@ namespace Host
 
         private static void ExtrasMenu()
         {
-            GameObject canvas = AcharExtras("Canvas");
+            GameObject canvas = Achar("Canvas");
 
             // Título da seleção de fases: em japonês e chinês (línguas 2 e 3) uma imagem.
-            GameObject titulo = UiExtras("TituloFases", AcharExtras("Fases"));
+            GameObject titulo = Ui("TituloFases", Achar("Fases"));
             titulo.AddComponent<Image>().sprite = new Sprite { name = "titulo-fases" };
             AssetLocalization asset = titulo.AddComponent<AssetLocalization>();
             asset.id = "titulo-fases";
@@ -55,18 +55,18 @@ namespace Host
             titulo.AddComponent<BreakImageLine>();
 
             // O aviso (toast) de fase bloqueada: clicar no cadeado mostra o texto, ou a imagem em japonês e chinês.
-            GameObject toast = UiExtras("PainelToast", canvas, false);
+            GameObject toast = Ui("PainelToast", canvas, false);
             toast.AddComponent<Image>();
-            UiExtras("ImagemToast", toast).AddComponent<Image>();
-            UiExtras("TextoToast", toast).AddComponent<Text>();
+            Ui("ImagemToast", toast).AddComponent<Image>();
+            Ui("TextoToast", toast).AddComponent<Text>();
             foreach (GameObject bloqueio in Engine.LiveObjects.Where(o => o.name.StartsWith("Bloqueio-Fase")).ToList())
             {
-                GameObject aviso = UiExtras("Aviso" + bloqueio.name, bloqueio);
+                GameObject aviso = Ui("Aviso" + bloqueio.name, bloqueio);
                 aviso.AddComponent<Image>();
                 Button botao = aviso.AddComponent<Button>();
-                Text mensagem = UiExtras("MensagemBloqueio", aviso, false).AddComponent<Text>();
+                Text mensagem = Ui("MensagemBloqueio", aviso, false).AddComponent<Text>();
                 mensagem.text = "Vença a fase anterior para desbloquear esta";
-                Image imagem = UiExtras("ImagemBloqueio", aviso, false).AddComponent<Image>();
+                Image imagem = Ui("ImagemBloqueio", aviso, false).AddComponent<Image>();
                 imagem.sprite = new Sprite { name = "fase-bloqueada-imagem" };
                 ToastMessege toastMessege = aviso.AddComponent<ToastMessege>();
                 Set(toastMessege, "toastText", mensagem);
@@ -95,7 +95,7 @@ namespace Host
 
             // O tutorial da habilidade fica com o sprite desligado na cena (a Entrada o liga no Start);
             // o texto dele segue o sprite.
-            GameObject tutorial = AcharExtras("PainelTutorialSkill");
+            GameObject tutorial = Achar("PainelTutorialSkill");
             SpriteRenderer texto = Obj("TextoTutorialSkill", tutorial).AddComponent<SpriteRenderer>();
             texto.enabled = false;
             tutorial.GetComponent<SpriteRenderer>().enabled = false;
@@ -104,7 +104,7 @@ namespace Host
             // Os fãs deslizam para trás enquanto roda a morte cortados ao meio (o estado do bool "death1").
             RuntimeAnimatorController animacaoFa = new RuntimeAnimatorController { name = "Fa" };
             animacaoFa.AddBehaviour("death1", ScriptableObject.CreateInstance<StateBehaviorInimigo>());
-            object fas = Campo(AcharExtras("EnemyController").GetComponent<FactoryProduce>(), "inimigo");
+            object fas = Campo(Achar("EnemyController").GetComponent<FactoryProduce>(), "inimigo");
             foreach (string nivel in new[] { "_easy", "_medium", "_Hard" })
             {
                 foreach (ConteinerEnemyPrefab conteiner in (ConteinerEnemyPrefab[])Campo(fas, nivel))
@@ -116,7 +116,7 @@ namespace Host
             // Jogar de novo, no fim da partida.
             foreach (string painel in new[] { "PainelGameOver", "PainelVitoria" })
             {
-                GameObject botao = UiExtras("ButtonJogarNovamente", AcharExtras(painel));
+                GameObject botao = Ui("ButtonJogarNovamente", Achar(painel));
                 botao.AddComponent<Image>();
                 LoadScene carregar = botao.AddComponent<LoadScene>();
                 carregar.sceneName = "fase" + numero;
@@ -156,30 +156,6 @@ namespace Host
             sprite.sprite = new Sprite { name = nome };
             Engine.MarkPrefab(o);
             return sprite;
-        }
-
-        /// <summary>Reads a serialized field (public or private), walking base classes.</summary>
-        private static object Campo(object alvo, string campo)
-        {
-            for (Type t = alvo.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(campo, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return f.GetValue(alvo);
-            }
-            throw new ArgumentException(alvo.GetType().Name + " não tem o campo " + campo);
-        }
-
-        private static GameObject UiExtras(string nome, GameObject pai, bool ativo = true)
-        {
-            GameObject o = Obj(nome, pai, ativo);
-            o.AddComponent<RectTransform>();
-            return o;
-        }
-
-        /// <summary>The first live object of that name (built by the scene's builder).</summary>
-        private static GameObject AcharExtras(string nome)
-        {
-            return Engine.LiveObjects.FirstOrDefault(o => o.name == nome);
         }
 
         /// <summary>Width of a ground block: a bit more than the 16:9 view (10 units high).</summary>

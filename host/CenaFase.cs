@@ -65,7 +65,7 @@ namespace Host
 
         private static GameObject Hud(GameObject raiz)
         {
-            GameObject hud = ObjUi("HUD", raiz);
+            GameObject hud = Ui("HUD", raiz);
             ControladorUI ui = hud.AddComponent<ControladorUI>();
             ComboController combo = hud.AddComponent<ComboController>();
             hud.AddComponent<GameOver>();
@@ -78,20 +78,20 @@ namespace Host
             ui.poderMagico.gameObject.AddComponent<Animator>();
             ui.barraProgressao = Barra("BarraProgressao", hud);
 
-            GameObject pontuacao = ObjUi("Pontuacao", hud);
+            GameObject pontuacao = Ui("Pontuacao", hud);
             Text score = Texto("TextScore", pontuacao, "0");
             score.gameObject.AddComponent<Animator>();
             ui.objetosPontuacao = new List<GameObject> { pontuacao };
             ui.textoPontuacao = new List<Text> { score };
 
-            GameObject comboUi = ObjUi("Combo", hud);
+            GameObject comboUi = Ui("Combo", hud);
             ui.objetosCombo = new List<GameObject> { comboUi };
             Text multiplicador = Texto("TextMultiplicador", comboUi, "x1");
             multiplicador.gameObject.AddComponent<Animator>();
             List<GameObject> imagens = new List<GameObject>();
             for (int i = 1; i <= 4; i++)
             {
-                GameObject imagem = ObjUi("ImagemCombo" + i, comboUi);
+                GameObject imagem = Ui("ImagemCombo" + i, comboUi);
                 imagem.AddComponent<Image>();
                 imagens.Add(imagem);
             }
@@ -100,32 +100,32 @@ namespace Host
             Set(combo, "_multiplicadorText", multiplicador);
             Set(combo, "_incrementadortext", Texto("TextIncremento", comboUi, "", false));
             Set(combo, "_tempoAnimacaoIncrementadorText", 0.5f);
-            Set(combo, "_marcacaoMultiplicadorCombo", ObjUi("MarcadorCombo", comboUi).AddComponent<Image>());
+            Set(combo, "_marcacaoMultiplicadorCombo", Ui("MarcadorCombo", comboUi).AddComponent<Image>());
             Set(combo, "ScaleInicial", new Vector2(1f, 1f));
             Set(combo, "ScaleFinal", new Vector2(0.5f, 0.5f));
             Set(combo, "_imagensModificadorCombo", imagens);
 
             ui.blackImage = Fade("BlackImage", hud);
             ui.luz = Fade("Luz", hud);
-            ui.painelGameOver = ObjUi("PainelGameOver", hud, false);
+            ui.painelGameOver = Ui("PainelGameOver", hud, false);
             ui.reviverButton = Botao("ButtonReviver", ui.painelGameOver);
-            ui.painelVitoria = ObjUi("PainelVitoria", hud, false);
-            ui.agregadorCaveiras = ObjUi("Caveiras", ui.painelVitoria).transform;
+            ui.painelVitoria = Ui("PainelVitoria", hud, false);
+            ui.agregadorCaveiras = Ui("Caveiras", ui.painelVitoria).transform;
             List<Animator> caveiras = new List<Animator>();
             for (int i = 1; i <= 3; i++)
             {
-                caveiras.Add(ObjUi("Caveira" + i, ui.agregadorCaveiras.gameObject).AddComponent<Animator>());
+                caveiras.Add(Ui("Caveira" + i, ui.agregadorCaveiras.gameObject).AddComponent<Animator>());
             }
             Set(ui, "caveiras", caveiras);
-            GameObject efeito = ObjUi("Efeito3Caveiras", ui.painelVitoria, false);
+            GameObject efeito = Ui("Efeito3Caveiras", ui.painelVitoria, false);
             efeito.AddComponent<ParticleSystem>();
             Set(ui, "efeito3Caveiras", efeito);
             ui.textoSouls = new List<Text> { Texto("TextSouls", ui.painelGameOver, ""), Texto("TextSouls", ui.painelVitoria, "") };
             ui.textoKillAnimate = new List<Text> { Texto("TextKillsPartida", ui.painelGameOver, ""), Texto("TextKillsPartida", ui.painelVitoria, "") };
 
-            PauseButton pause = ObjUi("Pause", hud).AddComponent<PauseButton>();
+            PauseButton pause = Ui("Pause", hud).AddComponent<PauseButton>();
             Set(pause, "_Pause", Botao("ButtonPause", hud));
-            GameObject painelPause = ObjUi("PainelPause", hud);
+            GameObject painelPause = Ui("PainelPause", hud);
             GUIAnimator animacao = painelPause.AddComponent<GUIAnimator>();
             animacao.duracao = 0.8f;
             pause.animacoes = new[] { animacao };
@@ -145,7 +145,7 @@ namespace Host
             }
 
             // The skill splash: the chosen idol's picture (one image per idol) over a dark screen.
-            GameObject splash = ObjUi("AtivacaoSkill", hud);
+            GameObject splash = Ui("AtivacaoSkill", hud);
             splash.AddComponent<Image>();
             splash.AddComponent<Animator>();
             AtivacaoSkill ativacao = splash.AddComponent<AtivacaoSkill>();
@@ -154,16 +154,16 @@ namespace Host
             List<Image> imagensIdols = new List<Image>();
             foreach (string nome in Idols)
             {
-                Image imagem = ObjUi("Splash-" + nome, splash, false).AddComponent<Image>();
+                Image imagem = Ui("Splash-" + nome, splash, false).AddComponent<Image>();
                 imagem.sprite = new Sprite { name = "splash-" + nome };
                 imagem.gameObject.AddComponent<TypeGameObjectActiveIdol>().tipoIdol = Dados<IdolScriptable>("Idols/" + nome + ".json").skinsList[0].tipoIdol;
                 imagensIdols.Add(imagem);
             }
             Set(ativacao, "listaImagensIdols", imagensIdols.ToArray());
 
-            TutorialController tutorial = ObjUi("TutorialController", hud).AddComponent<TutorialController>();
-            tutorial.pc = ObjUi("PainelTutorialAtaque", hud, false);
-            tutorial.mobile = ObjUi("PainelTutorialAtaqueMobile", hud, false);
+            TutorialController tutorial = Ui("TutorialController", hud).AddComponent<TutorialController>();
+            tutorial.pc = Ui("PainelTutorialAtaque", hud, false);
+            tutorial.mobile = Ui("PainelTutorialAtaqueMobile", hud, false);
             return hud;
         }
 
@@ -259,7 +259,7 @@ namespace Host
                     BiteSlime slime = idol.AddComponent<BiteSlime>();
                     // The slime's own left and right mouths: her left is on the screen's right while she faces left (y 0).
                     Set(slime, "BittersHabilidade", new[] { Gatilho("BiterEsquerda", idol, 1.5f).gameObject, Gatilho("BiterDireita", idol, -1.5f).gameObject });
-                    Set(slime, "VidaEscudoSlider", Barra("SliderEscudoSlime", ObjUi("EscudoSlime", hud, false)));
+                    Set(slime, "VidaEscudoSlider", Barra("SliderEscudoSlime", Ui("EscudoSlime", hud, false)));
                     Set(slime, "AnimacaoMordida", Clip(0.6f));
                     Set(slime, "AnimacaoExitBiter", Clip(0.5f));
                     Set(slime, "_audios", new AudioGummy { _BiterAttack = new[] { new AudioGummy.AudioAction { AudioName = "biterAttack" } } });
@@ -284,8 +284,8 @@ namespace Host
                     GameObject pontos = Obj("PontosPets", raiz);
                     teddy.PontosMovimentacao = new[] { Gatilho("PontoPet1", pontos, -3f), Gatilho("PontoPet2", pontos, -1.5f), Gatilho("PontoPet3", pontos, 1.5f), Gatilho("PontoPet4", pontos, 3f) };
                     teddy._TempoAtivacaoHabilidadeEscolhido = 8f;
-                    teddy.iconLifeCoelhinho = ObjUi("IconeVidaCoelhinho", hud);
-                    teddy.iconShieldUrsinho = ObjUi("IconeEscudoUrsinho", hud);
+                    teddy.iconLifeCoelhinho = Ui("IconeVidaCoelhinho", hud);
+                    teddy.iconShieldUrsinho = Ui("IconeEscudoUrsinho", hud);
                     teddy._audio = new CallTeddy.Audio
                     {
                         _teddySurgindo = new CallTeddy.Audio.AudioAction { AudioName = "teddySurgindo" },
@@ -432,35 +432,14 @@ namespace Host
 
         // ---- UI ----
 
-        private static GameObject ObjUi(string nome, GameObject pai, bool ativo = true)
-        {
-            GameObject o = Obj(nome, pai, ativo);
-            o.AddComponent<RectTransform>();
-            return o;
-        }
-
-        private static Text Texto(string nome, GameObject pai, string texto, bool ativo = true)
-        {
-            Text t = ObjUi(nome, pai, ativo).AddComponent<Text>();
-            t.text = texto;
-            return t;
-        }
-
         private static Slider Barra(string nome, GameObject pai)
         {
-            return ObjUi(nome, pai).AddComponent<Slider>();
-        }
-
-        private static Button Botao(string nome, GameObject pai)
-        {
-            GameObject o = ObjUi(nome, pai);
-            o.AddComponent<Image>();
-            return o.AddComponent<Quametra.UI.Button.ButtonQuametra>();
+            return Ui(nome, pai).AddComponent<Slider>();
         }
 
         private static FadeImage Fade(string nome, GameObject pai)
         {
-            GameObject o = ObjUi(nome, pai);
+            GameObject o = Ui(nome, pai);
             Image imagem = o.AddComponent<Image>();
             imagem.color = new Color(0f, 0f, 0f, 0f);
             return Set(o.AddComponent<FadeImage>(), "imagem", imagem);

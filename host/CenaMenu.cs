@@ -24,11 +24,11 @@ namespace Host
         {
             Camera();
             Obj("InicioScene").AddComponent<InicioScene>();
-            GameObject canvas = UiMenu("Canvas", null);
+            GameObject canvas = Ui("Canvas", null);
 
             // Souls of the save; the mode choice is on only when the idol on screen is owned.
-            GameObject hud = UiMenu("HUD", canvas);
-            Text souls = TextoMenu("Souls", hud);
+            GameObject hud = Ui("HUD", canvas);
+            Text souls = Texto("Souls", hud);
 
             Loja(canvas, out GameObject caracteristicas, out GameObject skins, out LojaController loja);
             LojaIdols(canvas, caracteristicas, skins, loja);
@@ -48,38 +48,38 @@ namespace Host
 
             if (Engine.DevelopmentBuild)
             {
-                GameObject debug = UiMenu("AddTest", canvas);
+                GameObject debug = Ui("AddTest", canvas);
                 AddTest addTest = debug.AddComponent<AddTest>();
-                BotaoMenu("AddSouls", debug).onClick.AddListener(addTest._adicionarSouls);
-                BotaoMenu("AdquirirFase", debug).onClick.AddListener(addTest._AdquirirFase);
+                Botao("AddSouls", debug).onClick.AddListener(addTest._adicionarSouls);
+                Botao("AdquirirFase", debug).onClick.AddListener(addTest._AdquirirFase);
             }
         }
 
         /// <summary>The shop panel (LojaController): tabs, remove-ads pack; its skins come per idol.</summary>
         private static void Loja(GameObject canvas, out GameObject caracteristicas, out GameObject skins, out LojaController loja)
         {
-            GameObject raiz = UiMenu("Loja", canvas);
-            Button abrir = BotaoMenu("AbrirLoja", raiz);
-            GameObject painel = UiMenu("PainelLoja", raiz);
-            Button fechar = BotaoMenu("FecharLoja", painel);
+            GameObject raiz = Ui("Loja", canvas);
+            Button abrir = Botao("AbrirLoja", raiz);
+            GameObject painel = Ui("PainelLoja", raiz);
+            Button fechar = Botao("FecharLoja", painel);
 
-            Button abaInformacoes = BotaoMenu("AbaInformacoes", painel);
-            Button abaCaracteristicas = BotaoMenu("AbaCaracteristicas", painel);
-            Button abaSkins = BotaoMenu("AbaSkins", painel);
-            Button abaPacks = BotaoMenu("AbaPacks", painel);
-            GameObject informacoes = UiMenu("PainelInformacoes", painel);
-            caracteristicas = UiMenu("PainelCaracteristicas", painel);
-            skins = UiMenu("PainelSkins", painel);
-            GameObject packs = UiMenu("PainelPacks", painel);
+            Button abaInformacoes = Botao("AbaInformacoes", painel);
+            Button abaCaracteristicas = Botao("AbaCaracteristicas", painel);
+            Button abaSkins = Botao("AbaSkins", painel);
+            Button abaPacks = Botao("AbaPacks", painel);
+            GameObject informacoes = Ui("PainelInformacoes", painel);
+            caracteristicas = Ui("PainelCaracteristicas", painel);
+            skins = Ui("PainelSkins", painel);
+            GameObject packs = Ui("PainelPacks", painel);
 
             PacksCompras pacotes = new PacksCompras
             {
-                AdsRemovidos = TextoMenu("AdsRemovidos", painel, "ads removidos").gameObject,
-                RemoverAds = BotaoMenu("RemoverAds", painel),
-                TitleHeaderPackCompras = new List<GameObject> { TextoMenu("TituloPacks", packs, "packs").gameObject },
+                AdsRemovidos = Texto("AdsRemovidos", painel, "ads removidos").gameObject,
+                RemoverAds = Botao("RemoverAds", painel),
+                TitleHeaderPackCompras = new List<GameObject> { Texto("TituloPacks", packs, "packs").gameObject },
                 pacotes = new List<PacksCompras.Pacote>()
             };
-            pacotes.PrecoRemoverAds = TextoMenu("PrecoRemoverAds", pacotes.RemoverAds.gameObject);
+            pacotes.PrecoRemoverAds = Texto("PrecoRemoverAds", pacotes.RemoverAds.gameObject);
 
             loja = raiz.AddComponent<LojaController>();
             Set(loja, "animacoes", new[] { painel.AddComponent<GUIAnimator>() });
@@ -102,7 +102,7 @@ namespace Host
         {
             GameObject raiz = Obj("IdolShop");
             GameObject idols = Obj("Idols", raiz);
-            GameObject lojaIdols = UiMenu("LojaIdols", canvas);
+            GameObject lojaIdols = Ui("LojaIdols", canvas);
 
             GameObject efeito = Obj("EfeitoCompraIdol");
             efeito.AddComponent<ParticleSystem>();
@@ -123,27 +123,27 @@ namespace Host
                 idol.tipoIdol = dados.skinsList[0].tipoIdol;
                 idol.ScriptableIdol = dados;
                 idol.Animacoes = new AnimacaoIdol();
-                TextoMenu("NomeIdol-" + nome, o, nome);
+                Texto("NomeIdol-" + nome, o, nome);
                 lista.Add(idol);
 
                 // Locked: the buy button, the price and the purchase box (yes / no).
-                GameObject bloqueio = UiMenu("Bloqueada-" + nome, lojaIdols);
-                TextoMenu("Cadeado-" + nome, bloqueio, "bloqueada");
-                Button comprar = BotaoMenu("Comprar-" + nome, bloqueio);
-                Text preco = TextoMenu("Preco-" + nome, bloqueio);
-                GameObject caixa = UiMenu("PainelCompra-" + nome, bloqueio, false);
-                Button sim = BotaoMenu("Sim-" + nome, caixa);
-                TextoMenu("RotuloSim-" + nome, sim.gameObject, "sim");
-                BotaoMenu("Nao-" + nome, caixa).onClick.AddListener(() => caixa.SetActive(false));
+                GameObject bloqueio = Ui("Bloqueada-" + nome, lojaIdols);
+                Texto("Cadeado-" + nome, bloqueio, "bloqueada");
+                Button comprar = Botao("Comprar-" + nome, bloqueio);
+                Text preco = Texto("Preco-" + nome, bloqueio);
+                GameObject caixa = Ui("PainelCompra-" + nome, bloqueio, false);
+                Button sim = Botao("Sim-" + nome, caixa);
+                Texto("RotuloSim-" + nome, sim.gameObject, "sim");
+                Botao("Nao-" + nome, caixa).onClick.AddListener(() => caixa.SetActive(false));
 
                 // Owned: level, upgrade button with the next price, MAX badge; stat panels in the shop.
-                GameObject ativa = UiMenu("Desbloqueada-" + nome, lojaIdols);
-                Text nivel = TextoMenu("Nivel-" + nome, ativa);
-                Button evoluir = BotaoMenu("Evoluir-" + nome, ativa);
-                Text precoEvolucao = TextoMenu("PrecoEvolucao-" + nome, evoluir.gameObject);
-                Text maximo = TextoMenu("Maximo-" + nome, ativa, "MAX", false);
-                UiMenu("MaximoImagem-" + nome, maximo.gameObject).AddComponent<Image>();
-                GameObject estatisticas = UiMenu("Caracteristicas-" + nome, caracteristicas);
+                GameObject ativa = Ui("Desbloqueada-" + nome, lojaIdols);
+                Text nivel = Texto("Nivel-" + nome, ativa);
+                Button evoluir = Botao("Evoluir-" + nome, ativa);
+                Text precoEvolucao = Texto("PrecoEvolucao-" + nome, evoluir.gameObject);
+                Text maximo = Texto("Maximo-" + nome, ativa, "MAX", false);
+                Ui("MaximoImagem-" + nome, maximo.gameObject).AddComponent<Image>();
+                GameObject estatisticas = Ui("Caracteristicas-" + nome, caracteristicas);
 
                 PersonagemController c = new PersonagemController();
                 Set(c, "nome", nome);
@@ -171,16 +171,16 @@ namespace Host
                 controladores[i] = c;
 
                 // The idol's skins, in the order of its data.
-                GameObject painelSkins = UiMenu("PainelSkins-" + nome, skins);
+                GameObject painelSkins = Ui("PainelSkins-" + nome, skins);
                 SkinLojaStruct[] itens = new SkinLojaStruct[dados.skinsList.Count];
                 for (int s = 0; s < itens.Length; s++)
                 {
                     string item = nome + "-" + dados.skinsList[s].tipoSkin;
                     itens[s].tipoSkin = dados.skinsList[s].tipoSkin;
-                    itens[s].BotaoBuySkin = BotaoMenu("ComprarSkin-" + item, painelSkins);
-                    itens[s].textoPreco = TextoMenu("PrecoSkin-" + item, itens[s].BotaoBuySkin.gameObject);
-                    itens[s].BotaoEscolherSkin = BotaoMenu("EscolherSkin-" + item, painelSkins);
-                    itens[s].Escolhida = TextoMenu("Escolhida-" + item, painelSkins, "escolhida").gameObject;
+                    itens[s].BotaoBuySkin = Botao("ComprarSkin-" + item, painelSkins);
+                    itens[s].textoPreco = Texto("PrecoSkin-" + item, itens[s].BotaoBuySkin.gameObject);
+                    itens[s].BotaoEscolherSkin = Botao("EscolherSkin-" + item, painelSkins);
+                    itens[s].Escolhida = Texto("Escolhida-" + item, painelSkins, "escolhida").gameObject;
                 }
                 LojaSkin lojaSkin = loja.gameObject.AddComponent<LojaSkin>();
                 Set(lojaSkin, "_idol", idol);
@@ -190,8 +190,8 @@ namespace Host
 
             SelecaoPersonagem selecao = new SelecaoPersonagem();
             Set(selecao, "idols", lista);
-            Set(selecao, "_LeftButton", new List<Button> { BotaoMenu("IdolEsquerda", canvas) });
-            Set(selecao, "_RightButton", new List<Button> { BotaoMenu("IdolDireita", canvas) });
+            Set(selecao, "_LeftButton", new List<Button> { Botao("IdolEsquerda", canvas) });
+            Set(selecao, "_RightButton", new List<Button> { Botao("IdolDireita", canvas) });
 
             IdolShop shop = raiz.AddComponent<IdolShop>();
             Set(shop, "_idolShop", controladores);
@@ -201,12 +201,12 @@ namespace Host
         /// <summary>A stat panel: points (an Image each) whose first child is the empty overlay.</summary>
         private static GameObject PainelPontos(string nome, GameObject pai)
         {
-            GameObject painel = UiMenu(nome, pai);
+            GameObject painel = Ui(nome, pai);
             for (int i = 0; i < 5; i++)
             {
-                GameObject ponto = UiMenu(nome + "-" + i, painel);
+                GameObject ponto = Ui(nome + "-" + i, painel);
                 ponto.AddComponent<Image>().color = new Color(1f, 1f, 1f, 0.5f);
-                UiMenu("Vazio", ponto).AddComponent<Image>();
+                Ui("Vazio", ponto).AddComponent<Image>();
             }
             return painel;
         }
@@ -214,38 +214,38 @@ namespace Host
         /// <summary>Stage select (Fase with a FaseShop per stage) and the mode panel their buttons open.</summary>
         private static void Fases(GameObject canvas)
         {
-            GameObject raiz = UiMenu("Fases", canvas);
-            GameObject painelModos = UiMenu("PainelModos", canvas, false);
+            GameObject raiz = Ui("Fases", canvas);
+            GameObject painelModos = Ui("PainelModos", canvas, false);
             Button[] modos =
             {
                 BotaoModo("Modo-Show", painelModos, TipoModoShow.TIMEATTACK),
                 BotaoModo("Modo-FanAttack", painelModos, TipoModoShow.FAN_ATTACK),
                 BotaoModo("Modo-Infinito", painelModos, TipoModoShow.INFINITE)
             };
-            BotaoMenu("FecharModos", painelModos).onClick.AddListener(() => painelModos.SetActive(false));
+            Botao("FecharModos", painelModos).onClick.AddListener(() => painelModos.SetActive(false));
 
             // The same show settings the stage plays with: ModoJogo hands them to the stage.
             ShowSettingScriptable show = Dados<ShowSettingScriptable>("Fases/ShowSetting.json");
             FaseShop[] fases = new FaseShop[FasesMenu];
             for (int n = 1; n <= FasesMenu; n++)
             {
-                GameObject fase = UiMenu("Fase" + n, raiz);
-                GameObject bloqueio = UiMenu("Bloqueio-Fase" + n, fase);
-                TextoMenu("Cadeado-Fase" + n, bloqueio, "bloqueada");
-                GameObject ativa = UiMenu("Ativa-Fase" + n, fase);
-                Text score = TextoMenu("Score-Fase" + n, UiMenu("ScoreInfinito-Fase" + n, ativa));
-                Button rank = BotaoMenu("Rank-Fase" + n, ativa);
+                GameObject fase = Ui("Fase" + n, raiz);
+                GameObject bloqueio = Ui("Bloqueio-Fase" + n, fase);
+                Texto("Cadeado-Fase" + n, bloqueio, "bloqueada");
+                GameObject ativa = Ui("Ativa-Fase" + n, fase);
+                Text score = Texto("Score-Fase" + n, Ui("ScoreInfinito-Fase" + n, ativa));
+                Button rank = Botao("Rank-Fase" + n, ativa);
                 List<Animator> caveiras = new List<Animator>();
                 for (int k = 1; k <= 3; k++)
                 {
-                    caveiras.Add(UiMenu("Caveira-Fase" + n + "-" + k, ativa).AddComponent<Animator>());
+                    caveiras.Add(Ui("Caveira-Fase" + n + "-" + k, ativa).AddComponent<Animator>());
                 }
-                Text contador = TextoMenu("Vitorias-Fase" + n, UiMenu("Contador-Fase" + n, ativa));
+                Text contador = Texto("Vitorias-Fase" + n, Ui("Contador-Fase" + n, ativa));
 
                 FaseShop f = new FaseShop { NumeroFase = n, _textoQuantidadeVezesDesbloquear = contador };
                 Set(f, "lockBox", bloqueio);
                 Set(f, "activeBox", ativa);
-                Set(f, "_ModosJogoButton", BotaoMenu("Jogar-Fase" + n, fase));
+                Set(f, "_ModosJogoButton", Botao("Jogar-Fase" + n, fase));
                 Set(f, "PainelModosJogo", painelModos);
                 Set(f, "_ativadoresModoJogoButton", modos);
                 Set(f, "_dificuldade", new[] { DificuldadeShow.Easy, DificuldadeShow.Medium, DificuldadeShow.Hard });
@@ -262,8 +262,8 @@ namespace Host
         /// <summary>A mode button (ModoJogo); its first child is the lock shown while it is off.</summary>
         private static Button BotaoModo(string nome, GameObject pai, TipoModoShow tipo)
         {
-            Button botao = BotaoMenu(nome, pai);
-            UiMenu("Cadeado-" + nome, botao.gameObject, false).AddComponent<Image>();
+            Button botao = Botao(nome, pai);
+            Ui("Cadeado-" + nome, botao.gameObject, false).AddComponent<Image>();
             botao.gameObject.AddComponent<ModoJogo>().TipoJogo = tipo;
             return botao;
         }
@@ -271,19 +271,19 @@ namespace Host
         /// <summary>The mode carousel (SelecaoModos): one child per mode, the first one on.</summary>
         private static Button Modos(GameObject canvas)
         {
-            GameObject raiz = UiMenu("SelecaoModos", canvas);
-            GameObject agregador = UiMenu("Modos", raiz);
+            GameObject raiz = Ui("SelecaoModos", canvas);
+            GameObject agregador = Ui("Modos", raiz);
             string[] cenas = { "fase1", "fase2", "fase3" };
             for (int i = 0; i < cenas.Length; i++)
             {
-                TextoMenu("Modo" + (i + 1), agregador, cenas[i], i == 0);
+                Texto("Modo" + (i + 1), agregador, cenas[i], i == 0);
             }
             SelecaoModos selecao = raiz.AddComponent<SelecaoModos>();
             Set(selecao, "agregador", agregador.transform);
             Set(selecao, "sceneName", cenas);
-            BotaoMenu("ModoAnterior", raiz).onClick.AddListener(() => selecao._passarProximo(-1));
-            BotaoMenu("ModoProximo", raiz).onClick.AddListener(() => selecao._passarProximo(1));
-            Button escolher = BotaoMenu("EscolherModo", raiz);
+            Botao("ModoAnterior", raiz).onClick.AddListener(() => selecao._passarProximo(-1));
+            Botao("ModoProximo", raiz).onClick.AddListener(() => selecao._passarProximo(1));
+            Button escolher = Botao("EscolherModo", raiz);
             escolher.onClick.AddListener(selecao._escolherModo);
             return escolher;
         }
@@ -291,49 +291,49 @@ namespace Host
         /// <summary>The settings (Configuracao): the gear, the panel, music and effect icons and sliders.</summary>
         private static void Configuracoes(GameObject canvas)
         {
-            GameObject raiz = UiMenu("Configuracao", canvas);
-            Button engrenagem = BotaoMenu("Engrenagem", raiz);
-            GameObject painel = UiMenu("PainelConfiguracao", raiz);
+            GameObject raiz = Ui("Configuracao", canvas);
+            Button engrenagem = Botao("Engrenagem", raiz);
+            GameObject painel = Ui("PainelConfiguracao", raiz);
 
             Configuracao configuracao = raiz.AddComponent<Configuracao>();
             configuracao.animacoes = new[] { painel.AddComponent<GUIAnimator>() };
             Set(configuracao, "_Engrenagem", engrenagem);
-            Set(configuracao, "_musicaButton_ON", BotaoMenu("Musica-ON", painel));
-            Set(configuracao, "_musicaButton_OFF", BotaoMenu("Musica-OFF", painel));
-            Set(configuracao, "_sfxButton_ON", BotaoMenu("Sfx-ON", painel));
-            Set(configuracao, "_sfxButton_OFF", BotaoMenu("Sfx-OFF", painel));
-            Set(configuracao, "_controlMusicVolume", UiMenu("VolumeMusica", painel).AddComponent<Slider>());
-            Set(configuracao, "_controlSfxVolume", UiMenu("VolumeSfx", painel).AddComponent<Slider>());
+            Set(configuracao, "_musicaButton_ON", Botao("Musica-ON", painel));
+            Set(configuracao, "_musicaButton_OFF", Botao("Musica-OFF", painel));
+            Set(configuracao, "_sfxButton_ON", Botao("Sfx-ON", painel));
+            Set(configuracao, "_sfxButton_OFF", Botao("Sfx-OFF", painel));
+            Set(configuracao, "_controlMusicVolume", Ui("VolumeMusica", painel).AddComponent<Slider>());
+            Set(configuracao, "_controlSfxVolume", Ui("VolumeSfx", painel).AddComponent<Slider>());
         }
 
         /// <summary>EasyMobileManage with the leaderboard, stage-rank and achievement buttons it hides.</summary>
         private static void ServicosMoveis(GameObject canvas)
         {
-            GameObject ranks = UiMenu("Ranks", canvas);
+            GameObject ranks = Ui("Ranks", canvas);
             // One rank button per stage (ButtonFaseRank.fase1..fase9: RankFase1..RankFase9).
             ButtonFaseRank porFase = new ButtonFaseRank();
             foreach (System.Reflection.FieldInfo campo in typeof(ButtonFaseRank).GetFields())
             {
-                campo.SetValue(porFase, BotaoMenu("Rank" + char.ToUpper(campo.Name[0]) + campo.Name.Substring(1), ranks));
+                campo.SetValue(porFase, Botao("Rank" + char.ToUpper(campo.Name[0]) + campo.Name.Substring(1), ranks));
             }
             EasyMobileManage servicos = Obj("EasyMobileManage").AddComponent<EasyMobileManage>();
-            servicos._ShowRanksGeral = BotaoMenu("RankGeral", ranks);
+            servicos._ShowRanksGeral = Botao("RankGeral", ranks);
             servicos._ShowRankfase = porFase;
-            servicos._ShowAchiviments = BotaoMenu("Conquistas", ranks);
+            servicos._ShowAchiviments = Botao("Conquistas", ranks);
         }
 
         /// <summary>Leaving the game: the button opens the exit panel through AnimacaoGui (its GUIAnimator
         /// forward), "no" calls it again (reverse) and "yes" is PersonagemUIController's exit button.</summary>
         private static void Sair(GameObject canvas, PersonagemUIController ui)
         {
-            GameObject raiz = UiMenu("Sair", canvas);
-            GameObject painel = UiMenu("PainelExitGame", raiz);
+            GameObject raiz = Ui("Sair", canvas);
+            GameObject painel = Ui("PainelExitGame", raiz);
             AnimacaoGui animacao = raiz.AddComponent<AnimacaoGui>();
             Set(animacao, "animacoes", new[] { painel.AddComponent<GUIAnimator>() });
-            BotaoMenu("AbrirSair", raiz).onClick.AddListener(animacao._ativarAnimacao);
-            BotaoMenu("NaoSair", painel).onClick.AddListener(animacao._ativarAnimacao);
+            Botao("AbrirSair", raiz).onClick.AddListener(animacao._ativarAnimacao);
+            Botao("NaoSair", painel).onClick.AddListener(animacao._ativarAnimacao);
             Set(ui, "PainelExitGame", painel);
-            Set(ui, "botaoExitGame", BotaoMenu("SimSair", painel));
+            Set(ui, "botaoExitGame", Botao("SimSair", painel));
         }
 
         /// <summary>A scrolling list (GridCentralUI): the item nearest the centre point shows its
@@ -342,42 +342,21 @@ namespace Host
         private static void ListaDestaque(GameObject canvas)
         {
             const float passo = 300f;
-            GameObject raiz = UiMenu("ListaDestaque", canvas);
-            GameObject centro = UiMenu("CentroLista", raiz);
-            GameObject grade = UiMenu("GradeLista", raiz);
+            GameObject raiz = Ui("ListaDestaque", canvas);
+            GameObject centro = Ui("CentroLista", raiz);
+            GameObject grade = Ui("GradeLista", raiz);
             for (int i = 1; i <= 3; i++)
             {
-                GameObject item = UiMenu("Item" + i, grade);
+                GameObject item = Ui("Item" + i, grade);
                 item.transform.localPosition = new Vector3((i - 2) * passo, 0f, 0f);
-                Text destaque = TextoMenu("Destaque-Item" + i, item, "item " + i);
+                Text destaque = Texto("Destaque-Item" + i, item, "item " + i);
                 Set(item.AddComponent<GridCentralUI_Element>(), "habilitar", new List<GameObject> { destaque.gameObject });
             }
             GridCentralUI lista = raiz.AddComponent<GridCentralUI>();
             Set(lista, "list_grid", grade.transform);
             Set(lista, "ponto_central_list", centro.transform);
-            BotaoMenu("ListaEsquerda", raiz).onClick.AddListener(() => { grade.transform.localPosition += new Vector3(passo, 0f, 0f); lista._ativar(true); });
-            BotaoMenu("ListaDireita", raiz).onClick.AddListener(() => { grade.transform.localPosition += new Vector3(-passo, 0f, 0f); lista._ativar(true); });
-        }
-
-        private static GameObject UiMenu(string nome, GameObject pai, bool ativo = true)
-        {
-            GameObject o = Obj(nome, pai, ativo);
-            o.AddComponent<RectTransform>();
-            return o;
-        }
-
-        private static Text TextoMenu(string nome, GameObject pai, string texto = "", bool ativo = true)
-        {
-            Text t = UiMenu(nome, pai, ativo).AddComponent<Text>();
-            t.text = texto;
-            return t;
-        }
-
-        private static Button BotaoMenu(string nome, GameObject pai, bool ativo = true)
-        {
-            GameObject o = UiMenu(nome, pai, ativo);
-            o.AddComponent<Image>();
-            return o.AddComponent<Quametra.UI.Button.ButtonQuametra>();
+            Botao("ListaEsquerda", raiz).onClick.AddListener(() => { grade.transform.localPosition += new Vector3(passo, 0f, 0f); lista._ativar(true); });
+            Botao("ListaDireita", raiz).onClick.AddListener(() => { grade.transform.localPosition += new Vector3(-passo, 0f, 0f); lista._ativar(true); });
         }
     }
 }
