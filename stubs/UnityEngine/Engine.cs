@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop (the engine is not rebuilt; Engine is not a Unity type): the host's
 // handle to run frames, plus the object registry and the lifecycle messages (Awake, OnEnable, Start,
-// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationQuit/Pause) found by reflection.
+// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationQuit) found by reflection.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -97,8 +97,6 @@ namespace UnityEngine
             quitSent = true;
             SendToActive("OnApplicationQuit", null);
         }
-
-        public static void Pause(bool paused) => SendToActive("OnApplicationPause", paused);
 
         static void SendToActive(string message, object arg)
         {
@@ -251,6 +249,12 @@ namespace UnityEngine
             if (go.activeSelfFlag == value) return;
             bool was = go.activeInHierarchy;
             go.activeSelfFlag = value;
+            ActivationChanged(go, was);
+        }
+
+        // The object's activeInHierarchy may have changed from `was`: Awake/OnEnable or OnDisable down its tree.
+        static void ActivationChanged(GameObject go, bool was)
+        {
             bool now = go.activeInHierarchy;
             if (was == now || !LifecycleOn(go)) return;
             if (now) ActivateTree(go);
@@ -298,10 +302,7 @@ namespace UnityEngine
                 Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
                 t.localScl = new Vector3(Transform.Div(scale.x, ps.x), Transform.Div(scale.y, ps.y), Transform.Div(scale.z, ps.z));
             }
-            bool now = t.go.activeInHierarchy;
-            if (was == now || !LifecycleOn(t.go)) return;
-            if (now) ActivateTree(t.go);
-            else DeactivateTree(t.go);
+            ActivationChanged(t.go, was);
         }
 
         // After Instantiate: Awake and OnEnable on the clone's active objects, before it returns.
