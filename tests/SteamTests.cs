@@ -28,14 +28,8 @@ public class SteamTests
     private static void LutarEPerder(Jogo jogo, int kills)
     {
         ControladorUI ui = Tela.Achar<ControladorUI>("HUD");
-        for (int i = 0; i < 600 && ui.Kills < kills; i++)
-        {
-            GameObject fa = EnemyController.Instance.FactoryInimigo.InimigosAtivos()
-                .Where(f => !f.GetComponent<AcaoInimigo>().InimigoMorto && Math.Abs(f.transform.position.x) < 3.4f)
-                .OrderBy(f => Math.Abs(f.transform.position.x)).FirstOrDefault();
-            jogo.Fazer(fa == null ? "wait 0.1" : fa.transform.position.x > 0 ? "mouse 1000 360" : "mouse 280 360", "wait 0.2");
-        }
-        for (int i = 0; i < 120 && Tela.Achar<Transform>("PainelGameOver") == null; i++) jogo.Fazer("wait 0.5");
+        FaseTests.Lutar(jogo, 120, () => ui.Kills >= kills);
+        FaseTests.Esperar(jogo, 60, () => Tela.Achar<Transform>("PainelGameOver") != null);
         Assert.Contains("[painel] PainelGameOver", jogo.Tela());
     }
 
