@@ -63,7 +63,8 @@ public class ControladorIdol : QuametraBehaviour
 
     void Update()
     {
-        // as barras do HUD seguem a idol (as habilidades mexem direto no poder magico)
+        // as barras do HUD seguem a idol a cada frame (as habilidades mexem direto no poder magico,
+        // os pets na vida)
         Ui.definirValoresMaximoSlides(getIdol().MaximoForcaVital, getIdol().MaximoPoderMagico);
         Ui.setSlidesIdol(getIdol().ForcaVital, getIdol().poderMagico);
     }
@@ -173,13 +174,11 @@ public class ControladorIdol : QuametraBehaviour
         {
             blink.startBlink();
         }
-        Ui.setForcaVital(getIdol().ForcaVital);
     }
 
     public void acrescentarForcaVital(float valor)
     {
         getIdol().acrescentarForcaVital(valor);
-        Ui.setForcaVital(getIdol().ForcaVital);
     }
 
     public void acrescentarPoderMagico(int valor)
