@@ -57,8 +57,9 @@ public class SpawnerEnemy : Quametra.QuametraBehaviour
     {
         base.Start();
         // A wave setting is picked before the first spawn, so WaveSettingAtual is set once Update
-        // starts spawning.
-        WaveSettingAtual = randomizarWaveSetting(totalWavesSettings);
+        // starts spawning; a fan-attack setting handed over before Start is kept.
+        if (!CustomSettingFanAttack)
+            WaveSettingAtual = randomizarWaveSetting(totalWavesSettings);
     }
 
 

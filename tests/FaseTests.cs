@@ -125,24 +125,31 @@ public class FaseTests
     }
 
     [Fact]
-    public void FanAttack_ConfiguracaoPassaEntrePontosEVitoriaGuardaCaveirasComoEstrelas()
+    public void FanAttack_UmPontoPorVezTemAConfiguracaoOLiberadoVoltaAOndaNormalEVitoriaGuardaCaveiras()
     {
-        Jogo jogo = Partida("FAN_ATTACK", "Easy");
+        Jogo jogo = Partida("FAN_ATTACK", "Medium").Fazer("wait 1.5");
         WaveSetting fanAttack = Host.Tela.Achar<WaveSetting>("SettingFanAttack");
-        HashSet<string> pontos = new HashSet<string>();
-        Lutar(jogo, 20, () =>
+        List<SpawnerEnemy> pontos = Engine.LiveObjects.Select(o => o.GetComponent<SpawnerEnemy>()).Where(s => s != null && s.gameObject.activeInHierarchy).ToList();
+        List<string> donos = new List<string>();
+        Lutar(jogo, 40, () =>
         {
-            foreach (SpawnerEnemy s in Engine.LiveObjects.Select(o => o.GetComponent<SpawnerEnemy>()).Where(s => s != null && s.WaveSettingAtual == fanAttack)) pontos.Add(s.name);
+            // one rotation loop on this stage: while the clock runs, exactly one point holds the setting and spawns with it
+            if (EnemyController.Instance.TimeInMatch > 0f)
+            {
+                SpawnerEnemy dono = Assert.Single(pontos, s => s.CustomSettingFanAttack);
+                Assert.Same(fanAttack, dono.WaveSettingAtual);
+                Assert.All(pontos.Where(s => s != dono), s => Assert.NotSame(fanAttack, s.WaveSettingAtual));
+                if (donos.LastOrDefault() != dono.name) donos.Add(dono.name);
+            }
             return Host.Tela.Achar<Transform>("PainelVitoria") != null;
         });
-        Assert.Equal(new[] { "Pontos-Easy-Direita", "Pontos-Easy-Esquerda" }, pontos.OrderBy(p => p));
-        Assert.Equal(1f, fanAttack.TempoMinimo);
+        Assert.True(donos.Count > 3);
 
         jogo.Fazer("wait 3.5");
-        Idol idol = ControladorIdol.Instance.getIdol();
-        int caveiras = idol.ForcaVital == idol.MaximoForcaVital ? 3 : idol.ForcaVital >= idol.MaximoForcaVital / 2 ? 2 : 1;
-        Assert.Equal(caveiras, Save.levels[0].estrelasShowMode);
-        Assert.Equal(caveiras, Engine.LiveObjects.Count(o => o.name.StartsWith("Caveira") && o.name != "Caveiras" && o.GetComponent<Animator>().GetBool("ativar")));
+        // 20 of 100 left: one skull
+        Assert.Equal(20f, ControladorIdol.Instance.getIdol().ForcaVital);
+        Assert.Equal(1, Save.levels[0].estrelasShowMode);
+        Assert.Equal(1, Engine.LiveObjects.Count(o => o.name.StartsWith("Caveira") && o.name != "Caveiras" && o.GetComponent<Animator>().GetBool("ativar")));
     }
 
     [Fact]

@@ -287,8 +287,8 @@ namespace Quametra.kawaiideathudesu.inimigo
         }
 
         /// <summary>
-        /// Starts fan_numero_thread independent rotation loops, each releasing one spawner not
-        /// currently in fan-attack.
+        /// Starts fan_numero_thread independent rotation loops; each round releases the spawner it
+        /// gave the fan-attack setting to.
         /// </summary>
         private void iniciarFanAttack()
         {
@@ -311,7 +311,7 @@ namespace Quametra.kawaiideathudesu.inimigo
 
         /// <summary>
         /// Restores the previous spawner to a random regular setting, gives a random active one the
-        /// fan-attack setting, waits its duration and recurses while time remains.
+        /// fan-attack setting, waits its duration and recurses with that one while time remains.
         /// </summary>
         private IEnumerator realizarTrocaSettingFanAttack(SpawnerEnemy _spawner_anterior)
         {
@@ -336,21 +336,7 @@ namespace Quametra.kawaiideathudesu.inimigo
             // In timed modes the loop stops once the countdown ends; in endless mode TimeInMatch
             // keeps growing, so it never stops there.
             if (TimeInMatch > 0f)
-            {
-                List<SpawnerEnemy> _spawners = new List<SpawnerEnemy>();
-
-                foreach (SpawnerEnemy item in _spawnadoresAtivos)
-                {
-                    if (!item.CustomSettingFanAttack)
-                        _spawners.Add(item);
-                }
-
-                if(_spawners.Count<=0)// evitar pontos iguais e dar uma nova oportunidade de passar a loca para novas cenas
-                    StartCoroutine(realizarTrocaSettingFanAttack(_spawner));
-                else
-                    StartCoroutine(realizarTrocaSettingFanAttack(QuametraRandom<SpawnerEnemy>.Choice(_spawners)));
-
-            }
+                StartCoroutine(realizarTrocaSettingFanAttack(_spawner));
 
         }
 
