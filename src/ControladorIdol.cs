@@ -114,7 +114,7 @@ public class ControladorIdol : QuametraBehaviour
         {
             fa = faVivoMaisPerto(centro);
         }
-        if (fa == null || System.Math.Abs(fa.transform.position.x - centro.x) > alcanceAtaque)
+        if (fa == null || Mathf.Abs(fa.transform.position.x - centro.x) > alcanceAtaque)
         {
             getIdol().Audio.ArmaIdolAtaqueVazio();
             return;

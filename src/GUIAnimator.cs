@@ -39,7 +39,7 @@ public class GUIAnimator : MonoBehaviour
             return;
 
         float passo = duracao > 0f ? Time.unscaledDeltaTime / duracao : 1f;
-        progresso = aparecer ? System.Math.Min(1f, progresso + passo) : System.Math.Max(0f, progresso - passo);
+        progresso = aparecer ? Mathf.Min(1f, progresso + passo) : Mathf.Max(0f, progresso - passo);
         transform.localScale = escalaOriginal * progresso;
     }
 }

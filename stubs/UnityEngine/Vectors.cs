@@ -188,7 +188,6 @@ namespace UnityEngine
     {
         public static float Clamp01(float value) => value < 0f ? 0f : (value > 1f ? 1f : value);
         public static int Clamp(int value, int min, int max) => value < min ? min : (value > max ? max : value);
-        public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);
         public static float Abs(float f) => Math.Abs(f);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;

@@ -165,7 +165,7 @@ namespace Quametra.kawaiideathudesu.idol
         /// </summary>
         public int Dano(int combo)
         {
-            return danoCombos[System.Math.Clamp(combo, 1, danoCombos.Count) - 1];
+            return danoCombos[Mathf.Clamp(combo, 1, danoCombos.Count) - 1];
         }
 
         public bool idolEstaViva()
@@ -178,22 +178,22 @@ namespace Quametra.kawaiideathudesu.idol
         /// </summary>
         public void levarDano(float dano)
         {
-            forcaVital = System.Math.Max(0, forcaVital - dano * (1f - Mathf.Clamp01(defesa)));
+            forcaVital = Mathf.Max(0, forcaVital - dano * (1f - Mathf.Clamp01(defesa)));
         }
 
         public void acrescentarForcaVital(float valor)
         {
-            forcaVital = System.Math.Min(maximoForcaVital, forcaVital + valor);
+            forcaVital = Mathf.Min(maximoForcaVital, forcaVital + valor);
         }
 
         public void acrescentarPoderMagico(float valor)
         {
-            poderMagico = System.Math.Min(maximoPoderMagico, poderMagico + valor);
+            poderMagico = Mathf.Min(maximoPoderMagico, poderMagico + valor);
         }
 
         public void retirarPoderMagico(float valor)
         {
-            poderMagico = System.Math.Max(0, poderMagico - valor);
+            poderMagico = Mathf.Max(0, poderMagico - valor);
         }
 
         /// <summary>
