@@ -78,7 +78,7 @@ namespace Host
             if (pads.Count == 0) { saida.WriteLine("[host] nenhum pad conectado (pad attach)"); return; }
             InputDevice pad = pads[pads.Count - 1];
             if (p[1] == "attach") InputManager.AttachDevice(pad);
-            else if (p[1] == "detach") { InputManager.DetachDevice(pad); pads.Remove(pad); }
+            else if (p[1] == "detach") { InputManager.DetachDevice(pad); pads.Remove(pad); Input.SetAxis("Horizontal", 0f); Input.SetAxis("Vertical", 0f); }
             else if (p[1] == "stick")
             {
                 float x = Num(p[2]), y = Num(p[3]);

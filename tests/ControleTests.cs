@@ -119,5 +119,8 @@ public class ControleTests
         Assert.DoesNotContain("Nenhum Controle", log.Substring(log.IndexOf("Horizontal :-1")));
         Renderer cubo = Engine.LiveObjects.Single(o => o.name == "Cubo").GetComponent<Renderer>();
         Assert.Equal(Color.green, cubo.material.color);
+
+        // unplugging the pad centres the stick
+        Assert.Contains("Horizontal :0\n", Log(jogo, "pad detach", "frames 1"));
     }
 }

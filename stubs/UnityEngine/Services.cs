@@ -80,7 +80,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-persistent");
+        public static string persistentDataPath { get; set; }
         public static string dataPath { get; set; } = Environment.CurrentDirectory;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static int targetFrameRate { get; set; } = -1;
