@@ -17,8 +17,8 @@ namespace Host
         /// <summary>The souls each idol costs in the shop (the scene's PersonagemController values).</summary>
         private static readonly int[] PrecoIdols = { 0, 1000, 1500, 2000 };
 
-        /// <summary>The stages the stage select shows (the game has 9; 3 show every rule).</summary>
-        private const int FasesMenu = 3;
+        /// <summary>The stages the stage select shows.</summary>
+        private const int FasesMenu = 9;
 
         private static void Menu()
         {
@@ -262,7 +262,7 @@ namespace Host
         /// <summary>A mode button (ModoJogo); its first child is the lock shown while it is off.</summary>
         private static Button BotaoModo(string nome, GameObject pai, TipoModoShow tipo)
         {
-            Button botao = Botao(nome, pai);
+            Button botao = Botao(nome, pai, foice: true);
             Ui("Cadeado-" + nome, botao.gameObject, false).AddComponent<Image>();
             botao.gameObject.AddComponent<ModoJogo>().TipoJogo = tipo;
             return botao;
@@ -273,7 +273,8 @@ namespace Host
         {
             GameObject raiz = Ui("SelecaoModos", canvas);
             GameObject agregador = Ui("Modos", raiz);
-            string[] cenas = { "fase1", "fase2", "fase3" };
+            string[] cenas = new string[FasesMenu];
+            for (int i = 0; i < cenas.Length; i++) cenas[i] = "fase" + (i + 1);
             for (int i = 0; i < cenas.Length; i++)
             {
                 Texto("Modo" + (i + 1), agregador, cenas[i], i == 0);
@@ -283,7 +284,7 @@ namespace Host
             Set(selecao, "sceneName", cenas);
             Botao("ModoAnterior", raiz).onClick.AddListener(() => selecao._passarProximo(-1));
             Botao("ModoProximo", raiz).onClick.AddListener(() => selecao._passarProximo(1));
-            Button escolher = Botao("EscolherModo", raiz);
+            Button escolher = Botao("EscolherModo", raiz, foice: true);
             escolher.onClick.AddListener(selecao._escolherModo);
             return escolher;
         }

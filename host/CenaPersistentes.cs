@@ -58,14 +58,6 @@ namespace Host
             AudioCena();
         }
 
-        /// <summary>A button of the scene that plays the click sound (the scene's _cliqueSFXButton
-        /// list, TypeButtonClickEffect in the editor); foice = the scythe click (_foiceSFXButton).</summary>
-        public static Button SomClique(Button botao, bool foice = false)
-        {
-            (foice ? botoesFoice : botoesClique).Add(botao);
-            return botao;
-        }
-
         /// <summary>The AudioController with its mixer and clip sets (volumes keep their Inspector defaults).</summary>
         private static void AudioCena()
         {

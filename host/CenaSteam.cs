@@ -21,16 +21,12 @@ namespace Host
 
             SteamAchievements conquistas = Obj("SteamAchievements").AddComponent<SteamAchievements>();
             conquistas._DontDestroyOnLoad = true;
-            // The Inspector's thresholds, lowered where the default asks for hours of play; the rest
-            // keep their defaults.
+            // The code's thresholds, but where the game's data can't reach them: the idols' top level
+            // (src/Data/Idols), and "Stylist" on the last of the 4 skins the shop sells (it unlocks on
+            // the purchase after EstilistaSkins).
             Achiviments limites = new Achiviments();
-            Set(limites, "souApenasUmFa", 1);
-            Set(limites, "EstilistaSkins", 1);
-            Set(limites, "Score_365Indies", 5);
-            Set(limites, "nivelMaximo", 2);
-            Set(limites, "numeroFases", 1);
-            Set(limites, "kawaiiSheReapedSouls", 3);
-            Set(limites, "kawaiiDeathuuuuCeifed", 10);
+            Set(limites, "nivelMaximo", 4);
+            Set(limites, "EstilistaSkins", 3);
             conquistas._Achiviments = limites;
 
             SteamRank rank = Obj("SteamRank").AddComponent<SteamRank>();

@@ -33,6 +33,17 @@ public class AudioTests
     }
 
     [Fact]
+    public void BotoesTocamOCliqueEOsQueComecamAPartidaAFoice()
+    {
+        var jogo = Iniciar("personagem").Fazer("click AbrirLoja");
+        Assert.Contains("[som] SFX-Manage-clique-[gui]: clique volume", jogo.Tela());
+        Assert.DoesNotContain("clique-foice", jogo.Tela());
+
+        jogo.Fazer("click Jogar-Fase1", "click Modo-Show");
+        Assert.Contains("clique-foice volume", jogo.Tela());
+    }
+
+    [Fact]
     public void EfeitoTocaDoPoolAteOFimDoClipSemPassarDoLimite()
     {
         var jogo = Iniciar("personagem");

@@ -150,7 +150,7 @@ public class MenuTests
     public void SelecaoDeModosDaVoltaECarregaACenaDoModo()
     {
         Jogo jogo = Menu().Fazer("click ModoAnterior");
-        Assert.Contains("[texto] Modo3: fase3", jogo.Tela());
+        Assert.Contains("[texto] Modo9: fase9", jogo.Tela());
         jogo.Fazer("click ModoProximo", "click ModoProximo");
         Assert.Contains("[texto] Modo2: fase2", jogo.Tela());
         Assert.DoesNotContain("Modo1", jogo.Tela());

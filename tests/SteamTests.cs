@@ -37,6 +37,11 @@ public class SteamTests
     public void PartidaCompraEEvolucaoDesbloqueiamConquistasNosLimites()
     {
         Jogo jogo = Novo("fase1", desenvolvimento: true, modo: "INFINITE");
+        // This test's own low thresholds (the Steam objects keep them across loads): 3 kills, score 5, one stage
+        // in the save, level 2, one skin.
+        Achiviments limites = Tela.Achar<SteamAchievements>("SteamAchievements")._Achiviments;
+        foreach ((string campo, int valor) in new[] { ("kawaiiSheReapedSouls", 3), ("Score_365Indies", 5), ("numeroFases", 1), ("nivelMaximo", 2), ("EstilistaSkins", 1) })
+            Cenas.Set(limites, campo, valor);
         LutarEPerder(jogo, 3);
         Assert.Contains("Kawaii! She reaped 20 souls", SteamUserStats.UnlockedAchievements);
         Assert.Contains("365 Indies", SteamUserStats.UnlockedAchievements);
@@ -71,6 +76,18 @@ public class SteamTests
 
         Assert.Contains("== cena personagem", jogo.Tela());
         Assert.Equal(melhor, Fase1.scoreInfinity);
+    }
+
+    [Fact]
+    public void OPrimeiroMenuDaExecucaoBaixaOScoreQueOPlacarJaTem()
+    {
+        // stage 1's board holds 700 from an earlier run
+        Jogo jogo = new Jogo(opcoes: () =>
+        {
+            SteamUserStats.FindLeaderboard("sapporo");
+            SteamUserStats.UploadLeaderboardScore(new SteamLeaderboard_t(1), ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, 700, null, 0);
+        }).Fazer("frames 3");
+        Assert.Equal(700, Fase1.scoreInfinity);
     }
 
     [Fact]
