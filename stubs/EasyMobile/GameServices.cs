@@ -1,15 +1,14 @@
 // Stand-in for Easy Mobile's EasyMobile.GameServices, SavedGame and ISavedGameClient (Game Center and Google Play
-// Games are not rebuilt): nobody is ever signed in, so scores and achievements are refused and no score is loaded;
-// saved games are kept in memory for the life of the process.
+// Games are not rebuilt): nobody is ever signed in, so scores and achievements are refused, no score is loaded and
+// no saved game is opened, read or written.
 using System;
-using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 
 namespace EasyMobile
 {
     public static class GameServices
     {
-        static readonly ISavedGameClient savedGames = new SavedGamesEmMemoria();
+        static readonly ISavedGameClient savedGames = new SavedGamesSemLogin();
 
         public static ISavedGameClient SavedGames
         {
@@ -61,14 +60,7 @@ namespace EasyMobile
 
     public class SavedGame
     {
-        internal byte[] dados = new byte[0];
-
-        internal SavedGame(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
+        public string Name { get; }
     }
 
     /// <summary>
@@ -84,50 +76,25 @@ namespace EasyMobile
     }
 
     /// <summary>
-    /// The "cloud" is a dictionary by saved-game name; opening a name that does not exist creates it empty.
-    /// Callbacks run at once.
+    /// Nobody is signed in: opening, reading and writing answer at once with no saved game and an error.
     /// </summary>
-    class SavedGamesEmMemoria : ISavedGameClient
+    class SavedGamesSemLogin : ISavedGameClient
     {
-        readonly Dictionary<string, SavedGame> jogos = new Dictionary<string, SavedGame>();
+        const string NaoLogado = "The user is not signed in.";
 
         public void OpenWithAutomaticConflictResolution(string name, Action<SavedGame, string> callback)
         {
-            if (string.IsNullOrEmpty(name))
-            {
-                callback(null, "Invalid saved game name.");
-                return;
-            }
-
-            SavedGame jogo;
-            if (!jogos.TryGetValue(name, out jogo))
-            {
-                jogo = new SavedGame(name);
-                jogos.Add(name, jogo);
-            }
-            callback(jogo, null);
+            callback(null, NaoLogado);
         }
 
         public void ReadSavedGameData(SavedGame savedGame, Action<SavedGame, byte[], string> callback)
         {
-            if (savedGame == null)
-            {
-                callback(null, null, "No saved game was given.");
-                return;
-            }
-            callback(savedGame, (byte[])savedGame.dados.Clone(), null);
+            callback(null, null, NaoLogado);
         }
 
         public void WriteSavedGameData(SavedGame savedGame, byte[] data, Action<SavedGame, string> callback)
         {
-            if (savedGame == null)
-            {
-                callback(null, "No saved game was given.");
-                return;
-            }
-            savedGame.dados = data == null ? new byte[0] : (byte[])data.Clone();
-            jogos[savedGame.Name] = savedGame;
-            callback(savedGame, null);
+            callback(null, NaoLogado);
         }
 
         public void ShowSelectSavedGameUI(string uiTitle, uint maxDisplayedSavedGames, bool showCreateSaveUI, bool showDeleteSaveUI,

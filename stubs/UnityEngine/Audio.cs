@@ -17,7 +17,6 @@ namespace UnityEngine
         [SerializeField] private float m_Volume = 1f;
         [SerializeField] private float m_Pitch = 1f;
         [SerializeField] private bool m_Loop;
-        [SerializeField] private bool m_Mute;
         [SerializeField] private Audio.AudioMixerGroup m_Output;
 
         private bool _playing;
@@ -26,19 +25,7 @@ namespace UnityEngine
         public AudioClip clip { get => m_Clip; set => m_Clip = value; }
         public float volume { get => m_Volume; set => m_Volume = Math.Clamp(value, 0f, 1f); }
         public bool loop { get => m_Loop; set => m_Loop = value; }
-        public bool mute { get => m_Mute; set => m_Mute = value; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get => m_Output; set => m_Output = value; }
-
-        // Seconds of clip played so far.
-        public float time
-        {
-            get
-            {
-                if (!isPlaying || m_Clip == null) return 0f;
-                float t = (Time.unscaledTime - _startTime) * Math.Abs(m_Pitch);
-                return m_Loop && m_Clip.length > 0f ? t % m_Clip.length : t;
-            }
-        }
 
         public bool isPlaying
         {

@@ -31,11 +31,7 @@ namespace UnityEngine
         public float pixelWidth => m_Rect.width * Screen.width;
         public float pixelHeight => m_Rect.height * Screen.height;
 
-        public float aspect
-        {
-            get => m_Aspect > 0f ? m_Aspect : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f);
-            set => m_Aspect = value;
-        }
+        public float aspect => m_Aspect > 0f ? m_Aspect : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f);
 
         // position.z is the distance in front of the camera.
         public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -62,7 +62,7 @@ namespace UnityEngine
         // New objects and components (fields not copied yet), registered in the map.
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var go = new GameObject(source.name) { tag = source.tag };
             go.activeSelfFlag = source.activeSelfFlag;
             if (source.transform is RectTransform) Engine.ToRectTransform(go);
             Transform from = source.transform, to = go.transform;

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, c => c.routine == routine);
 
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, c => c == routine);
-
         public void StopAllCoroutines() => Engine.StopCoroutine(this, c => true);
 
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
@@ -149,7 +147,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return Time.scaledClock >= c.resumeAt;
                 case CustomYieldInstruction y: return !y.keepWaiting;
-                case AsyncOperation op: return op.isDone;
                 default: return true;
             }
         }

@@ -12,7 +12,6 @@ namespace UnityEngine
         [SerializeField] private Vector2 m_Offset;
         [SerializeField] private bool m_IsTrigger;
 
-        public Vector2 offset { get => m_Offset; set => m_Offset = value; }
         public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
 
         internal virtual Vector2 BoxSize => new Vector2(1f, 1f);
@@ -52,7 +51,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
     }
@@ -136,7 +134,7 @@ namespace UnityEngine
                 col.GetBox(out Vector2 center, out Vector2 half);
                 if (RayBox(origin, dir, center - half, center + half, out float t) && t <= distance)
                 {
-                    hits.Add(new RaycastHit2D { collider = col, point = origin + dir * t, distance = t });
+                    hits.Add(new RaycastHit2D { collider = col, distance = t });
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));

@@ -1,5 +1,6 @@
 // Stand-in for Unity's renderers, materials, sprites, textures and particle systems (the engine is not
-// rebuilt): nothing is drawn; they keep the state the game sets so the host can show it.
+// rebuilt): nothing is drawn; they keep the state the game sets so the host can show it (a particle
+// system keeps none: Play and Stop do nothing).
 namespace UnityEngine
 {
     public class Texture : Object
@@ -53,11 +54,7 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        private bool _playing;
-
-        public bool isPlaying => _playing;
-
-        public void Play() => _playing = true;
-        public void Stop() => _playing = false;
+        public void Play() { }
+        public void Stop() { }
     }
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }
 
@@ -20,7 +17,6 @@ namespace UnityEngine.SceneManagement
     public enum LoadSceneMode
     {
         Single = 0,
-        Additive = 1,
     }
 
     public struct Scene
@@ -34,7 +30,6 @@ namespace UnityEngine.SceneManagement
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string pending;
-        static AsyncOperation pendingOperation;
         internal static string activeSceneName = "";
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
@@ -47,15 +42,13 @@ namespace UnityEngine.SceneManagement
         {
             if (!Known(sceneName)) return;
             pending = sceneName;
-            pendingOperation = null;
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             if (!Known(sceneName)) return null;
             pending = sceneName;
-            pendingOperation = new AsyncOperation();
-            return pendingOperation;
+            return new AsyncOperation();
         }
 
         static bool Known(string sceneName)
@@ -69,28 +62,15 @@ namespace UnityEngine.SceneManagement
         internal static void RunPendingLoad()
         {
             if (pending == null) return;
-            AsyncOperation operation = pendingOperation;
-            if (operation != null && !operation.allowSceneActivation)
-            {
-                operation.progress = 0.9f;
-                return;
-            }
             string sceneName = pending;
             pending = null;
-            pendingOperation = null;
             Engine.LoadSceneNow(sceneName, builders[sceneName]);
-            if (operation != null)
-            {
-                operation.progress = 1f;
-                operation.isDone = true;
-            }
             sceneLoaded?.Invoke(new Scene(sceneName), LoadSceneMode.Single);
         }
 
         internal static void Clear()
         {
             pending = null;
-            pendingOperation = null;
             activeSceneName = "";
             sceneLoaded = null;
         }

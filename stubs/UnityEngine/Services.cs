@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float timeScale { get => _timeScale; set => _timeScale = Math.Max(0f, value); }
         public static float deltaTime => Engine.FrameDelta * _timeScale;
         public static float unscaledDeltaTime => Engine.FrameDelta;
-        public static float time => (float)scaledClock;
         public static float unscaledTime => (float)unscaledClock;
         public static int frameCount { get; private set; }
 
@@ -68,14 +67,9 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13,
-        LinuxEditor = 16,
     }
 
     public static class Application

@@ -45,16 +45,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentT != null) t = t.parentT;
-                return t;
-            }
-        }
-
         public int childCount => children.Count;
 
         public Transform GetChild(int index)

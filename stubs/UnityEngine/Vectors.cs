@@ -98,8 +98,6 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
-
         public static Quaternion Euler(Vector3 euler)
         {
             double rad = Math.PI / 180.0;
