@@ -100,11 +100,12 @@ public class AudioTests
     public void FimDaPartidaCalaOsFas()
     {
         var jogo = Iniciar("fase1");
-        jogo.Fazer("wait 6");
+        jogo.Fazer("wait 3");
+        FaseTests.Esperar(jogo, 10, () => jogo.Tela().Contains("[fa]: "));
 
-        // a idol cai; os fãs que estavam na tela evaporam e deixam fantasmas, que tocam depois do fim
+        // a idol cai enquanto um fã soa: os sons de fãs que tocavam se calam
         ControladorIdol.Instance.levarDano(1000);
-        jogo.Fazer("wait 0.5");
+        jogo.Fazer("frames 1");
         string tela = jogo.Tela();
         Assert.Contains("[fa]: ", tela);
         Assert.DoesNotMatch(@"\[fa\]: \S+ volume (?!0\r?\n)", tela);

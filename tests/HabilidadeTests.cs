@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quametra.kawaiideathudesu.idol;
+using Quametra.kawaiideathudesu.idol.abigail;
 using Quametra.kawaiideathudesu.inimigo;
 using Quametra.kawaiideathudesu.save;
 using UnityEngine;
@@ -167,6 +168,16 @@ public class HabilidadeTests
         jogo.Fazer("wait 0.5");
         Assert.True(Objeto("Coelhinho") != null && Objeto("Gatinho") != null && Objeto("Ursinho") != null);
         Assert.Equal(1, Save.achiviments.MyPuppies);
+        // a short shield, so it is over before the skill ends
+        Objeto("Ursinho").GetComponent<Ursinho>().TempoEscudoAtivado = 1f;
+
+        // the teddy's shield takes half of a hit
+        bool Protege()
+        {
+            float antes = Idol.ForcaVital;
+            Idol.levarDano(10f);
+            return antes - Idol.ForcaVital == 5f;
+        }
 
         // each one uses its power a few seconds later: the bunny heals, the kitten slows time, the teddy shields
         // (while Abigail fights on)
@@ -176,7 +187,7 @@ public class HabilidadeTests
         {
             curou |= Objeto("IconeVidaCoelhinho") != null && Idol.ForcaVital > vida;
             lento |= Time.timeScale == 0.5f;
-            escudo |= Objeto("IconeEscudoUrsinho") != null && Idol.Defesa == 0.5f;
+            if (!escudo && Objeto("IconeEscudoUrsinho") != null) escudo = Protege();
             vida = Idol.ForcaVital;
             return curou && lento && escudo;
         });
@@ -186,6 +197,13 @@ public class HabilidadeTests
         FimDaHabilidade(jogo, 8);
         Assert.True(Objeto("Coelhinho") == null && Objeto("Gatinho") == null && Objeto("Ursinho") == null);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(0f, Idol.Defesa);
+
+        // the shield's defence came off once, when it ended: the next skill's shield protects as much
+        Idol.acrescentarForcaVital(Idol.MaximoForcaVital);
+        Idol.acrescentarPoderMagico(Idol.MaximoPoderMagico);
+        LancarHabilidade(jogo);
+        escudo = false;
+        FaseTests.Lutar(jogo, 8, () => escudo = Objeto("IconeEscudoUrsinho") != null && Protege());
+        Assert.True(escudo);
     }
 }

@@ -4,10 +4,8 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        [SerializeField] private bool m_Orthographic = true;
         [SerializeField] private float m_OrthographicSize = 5f;
         [SerializeField] private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-        [SerializeField] private float m_Aspect = -1f; // negative: from the viewport in pixels
 
         // The first enabled camera on an active live object tagged "MainCamera".
         public static Camera main
@@ -24,14 +22,12 @@ namespace UnityEngine
             }
         }
 
-        public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
-        public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
         public Rect rect { get => m_Rect; set => m_Rect = value; }
 
         public float pixelWidth => m_Rect.width * Screen.width;
         public float pixelHeight => m_Rect.height * Screen.height;
 
-        public float aspect => m_Aspect > 0f ? m_Aspect : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f);
+        public float aspect => pixelHeight > 0f ? pixelWidth / pixelHeight : 1f;
 
         // position.z is the distance in front of the camera.
         public Vector3 ScreenToWorldPoint(Vector3 position)

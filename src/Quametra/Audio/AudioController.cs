@@ -788,8 +788,6 @@ namespace Quametra.Audio
                 }
                 
                 source.volume = volumeEffectSounds;
-                // A fan sound that starts after the match ended is muted too.
-                if (partidaAcabou && Nome.Contains("[fa]")) source.volume = 0;
             }
            
             // The clip is set again because a reused source may have last played a different

@@ -169,8 +169,8 @@ namespace Quametra.Steam
 								// The downloaded score overwrites the local scoreInfinity for this
 								// level, indexing levels by the enum's int value, so the Fase
 								// order must match the save file's level order; with no entry for
-								// the user, or a stage not yet in the save, nothing is written.
-								if (s1 && (int) fase < KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Count)
+								// the user, nothing is written.
+								if (s1)
 									KawaiiAutoSave.Instance.kawaiiSaveFile.levels[(int) fase].scoreInfinity = pLeaderboardEntry.m_nScore;
 								UnityEngine.Debug.Log("Valor Score do GameService: " + pLeaderboardEntry.m_nScore);
 							}

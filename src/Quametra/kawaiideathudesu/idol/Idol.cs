@@ -57,7 +57,6 @@ namespace Quametra.kawaiideathudesu.idol
         public float MaximoPoderMagico { get => maximoPoderMagico; }
         public float ForcaVital { get => forcaVital; }
         public float MaximoForcaVital { get => maximoForcaVital; }
-        public float Defesa { get => defesa; }
         public bool IdolIniciada { get => idolIniciada; }
         public List<SkinIdol> _skinIdol { get => scriptableIdol.skinsList; }
 

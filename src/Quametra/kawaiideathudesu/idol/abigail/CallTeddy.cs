@@ -130,14 +130,7 @@ namespace Quametra.kawaiideathudesu.idol.abigail
 
             Coelhinho.RemoverInvocacao();
             Gatinho.RemoverInvocacao();
-            // RemoverInvocacao do Ursinho tira a defesa do escudo mesmo quando o escudo já acabou;
-            // nesse caso a defesa é devolvida
-            bool escudoAtivo = iconShieldUrsinho.activeSelf;
             Ursinho.RemoverInvocacao();
-            if (!escudoAtivo)
-            {
-                _idol.ManipularDefesa(Ursinho.QuantidadeDefesa);
-            }
 
             iconLifeCoelhinho.SetActive(false);
             iconShieldUrsinho.SetActive(false);

@@ -54,10 +54,10 @@ namespace Quametra.kawaiideathudesu.idol.abigail
 
         public override void RemoverInvocacao()
         {
+            // The shield's defence comes off only while the shield is up.
+            if (usandoHabilidade)
+                ControladorIdol.Instance.getIdol().ManipularDefesa(-QuantidadeDefesa);
             usandoHabilidade = false;
-            // Subtracts defence even when no shield is active, so calling this without an active
-            // shield lowers defence below its base.
-            ControladorIdol.Instance.getIdol().ManipularDefesa(-QuantidadeDefesa);
             ControladorIdol.Instance.Ui.AnimacaoBarraForcaVital("defesa", false);
             base.RemoverInvocacao();
         }
