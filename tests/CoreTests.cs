@@ -1,14 +1,16 @@
 // Issue 3 (core): AnimacaoGui and GridCentralUI in the menu; the match messages through the classes that
-// send them (PauseButton, GameOver) and hear them. FaseTests already shows the fans freezing on pause and
-// both ends of a match; these cover what it does not: every QuametraBehaviour of the stage hears the
-// message, also the spawn points EnemyController clones after "comecar" (its intensity window).
+// send them (PauseButton, GameOver) and hear them: every QuametraBehaviour of the stage hears the message,
+// also the spawn points EnemyController clones after "comecar" (its intensity window); the game over is
+// played here, FaseTests plays the victory and the pause.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Quametra;
 using Quametra.kawaiideathudesu.inimigo;
+using Quametra.kawaiideathudesu.save;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class CoreTests
@@ -54,12 +56,26 @@ public class CoreTests
     }
 
     [Fact]
-    public void Acabar_GameOverEncerraAPartidaDeTodosEClonesNaoSpawnamMais()
+    public void Acabar_SemVidaGameOverEncerraAPartidaDeTodosSomaAsKillsEContaUmaPartida()
     {
         Jogo jogo = PartidaComClones("Hard");
-        for (int i = 0; i < 150 && Host.Tela.Achar<Transform>("PainelGameOver") == null; i++) jogo.Fazer("wait 0.1");
+        FaseTests.Lutar(jogo, 6, () => Host.Tela.Achar<Text>("TextKill").text != "0");
+        FaseTests.Esperar(jogo, 20, () => Host.Tela.Achar<Transform>("PainelGameOver") != null);
+        string tela = jogo.Tela();
+        Assert.Contains("[slider] SliderForcaVital: 0 de 100", tela);
+        Assert.DoesNotContain("PainelVitoria", tela);
         Assert.NotEmpty(Clones());
         Assert.All(Todos(), q => Assert.True(Campo(q, typeof(QuametraBehaviour), "partidaAcabou"), q.GetType().Name + " " + q.name));
+
+        // the kills are the souls won; one match played, not won
+        int kills = int.Parse(Host.Tela.Achar<Text>("TextKill").text);
+        Assert.True(kills > 0);
+        ArquivoSave save = KawaiiAutoSave.Instance.kawaiiSaveFile;
+        Assert.Equal(kills, save.RecuperarSoulsDisponiveis());
+        Assert.Equal(1, save.levels[0].vezesJogadas);
+        Assert.False(save.levels[0].completed);
+
+        // no fan comes any more, not even from the clones
 
         jogo.Fazer("wait 4");
         Assert.All(Clones(), c => Assert.True(c.gameObject.activeInHierarchy));

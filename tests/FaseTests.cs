@@ -107,24 +107,6 @@ public class FaseTests
     }
 
     [Fact]
-    public void TimeAttack_SemVidaEGameOverSomaAsKillsEContaUmaPartida()
-    {
-        Jogo jogo = Partida("TIMEATTACK", "Hard");
-        Lutar(jogo, 6, () => Texto("TextKill") != "0");
-        Esperar(jogo, 20, () => Host.Tela.Achar<Transform>("PainelGameOver") != null);
-
-        string tela = jogo.Tela();
-        Assert.Contains("[slider] SliderForcaVital: 0 de 100", tela);
-        Assert.Contains("[painel] PainelGameOver", tela);
-        Assert.DoesNotContain("PainelVitoria", tela);
-        int kills = int.Parse(Texto("TextKill"));
-        Assert.True(kills > 0);
-        Assert.Equal(kills, Save.RecuperarSoulsDisponiveis());
-        Assert.Equal(1, Save.levels[0].vezesJogadas);
-        Assert.False(Save.levels[0].completed);
-    }
-
-    [Fact]
     public void FanAttack_UmPontoPorVezTemAConfiguracaoOLiberadoVoltaAOndaNormalEVitoriaGuardaCaveiras()
     {
         Jogo jogo = Partida("FAN_ATTACK", "Medium").Fazer("wait 1.5");

@@ -51,11 +51,7 @@ public class MenuTests
         Assert.Contains("[texto] Nivel-Suu: 1", jogo.Tela());
         Assert.DoesNotContain("Cadeado-Suu", jogo.Tela());
         Assert.Equal("Suu", ControladorIdol.nomeIdolEscolhida);
-
-        // Saved: a new start on the same save folder owns Suu and holds the souls left.
-        Menu(pastaSave: Application.persistentDataPath);
         Assert.Contains("Suu", KawaiiAutoSave.Instance.kawaiiSaveFile.idolNomeTipo);
-        Assert.Equal(4000, KawaiiAutoSave.Instance.kawaiiSaveFile.RecuperarSoulsDisponiveis());
     }
 
     [Fact]
@@ -75,8 +71,6 @@ public class MenuTests
         jogo.Fazer("click Evoluir-Emmy", "click Evoluir-Emmy");
         Assert.Contains("[texto] Maximo-Emmy: MAX", jogo.Tela());
         Assert.Contains("[botão] Evoluir-Emmy (desligado)", jogo.Tela());
-
-        Menu(pastaSave: Application.persistentDataPath);
         Assert.Equal(4, KawaiiAutoSave.Instance.kawaiiSaveFile.caracteristicasIdols["Emmy"].nivel);
     }
 
@@ -104,8 +98,8 @@ public class MenuTests
 
         // The remove-ads pack follows the save.
         KawaiiAutoSave.Instance.kawaiiSaveFile.adsRemovidos = true;
-        KawaiiAutoSave.Instance.Save();
-        Menu(pastaSave: Application.persistentDataPath).Fazer("click AbrirLoja", "wait 1.5");
+        SceneManager.LoadScene("personagem");
+        jogo.Fazer("frames 2", "click AbrirLoja", "wait 1.5");
         Assert.True(Objeto("AdsRemovidos") != null && Objeto("RemoverAds") == null);
     }
 

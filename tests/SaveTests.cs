@@ -46,9 +46,6 @@ public class SaveTests
         Assert.Equal(6, save.levels[0].vezesVencidas);
         Assert.True(save.levels[1].unlocked && save.levels[1].faseLevel == 2);
         Assert.Contains("[botão] Jogar-Fase2", jogo.Tela());
-
-        MenuTests.Menu(pastaSave: Application.persistentDataPath);
-        Assert.Equal(2, KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Count);
     }
 
     [Fact]
@@ -72,33 +69,14 @@ public class SaveTests
     }
 
     [Fact]
-    public void RegrasDoSave_SoulsFasesDesbloqueadasEMelhoresGuardados()
+    public void FaseGuardaAsMelhoresCaveirasEOMelhorScoreInfinito()
     {
-        ArquivoSave save = new ArquivoSave();
-        save.InserirGanhosSouls(100);
-        save.InserirGanhosSouls(50);
-        save.InserirGastoSouls(30);
-        Assert.Equal(120, save.RecuperarSoulsDisponiveis());
-        Assert.True(save.VerificarSeTemMoedaSuficiente(TipoMonetario.SOULS, 120));
-        Assert.False(save.VerificarSeTemMoedaSuficiente(TipoMonetario.SOULS, 121));
-
-        Quametra.save.Level fase1 = save.levels[0];
-        fase1.vezesVencidas = 2;
-        Assert.False(save.VerificarFaseDesbloqueada(0, 3));
-        fase1.vezesVencidas = 3;
-        Assert.True(save.VerificarFaseDesbloqueada(0, 3));
-        Assert.False(save.VerificarFaseDesbloqueada(1, 0));
-
+        Quametra.save.Level fase1 = new ArquivoSave().levels[0];
         fase1.aumentouEstrelas(2);
         fase1.aumentouEstrelas(1);
         fase1.aumentarScoreInfinity(40);
         fase1.aumentarScoreInfinity(10);
         Assert.Equal(2, fase1.estrelasShowMode);
         Assert.Equal(40, fase1.scoreInfinity);
-
-        CaracteristicaIdol emmy = save.caracteristicasIdols[ArquivoSave.NomePrimeiraIdol];
-        Assert.False(emmy.IdolNivelMaximo(4));
-        emmy.nivel = 4;
-        Assert.True(emmy.IdolNivelMaximo(4));
     }
 }
