@@ -274,9 +274,9 @@ namespace Host
             GameObject raiz = Ui("SelecaoModos", canvas);
             GameObject agregador = Ui("Modos", raiz);
             string[] cenas = new string[FasesMenu];
-            for (int i = 0; i < cenas.Length; i++) cenas[i] = "fase" + (i + 1);
             for (int i = 0; i < cenas.Length; i++)
             {
+                cenas[i] = "fase" + (i + 1);
                 Texto("Modo" + (i + 1), agregador, cenas[i], i == 0);
             }
             SelecaoModos selecao = raiz.AddComponent<SelecaoModos>();
