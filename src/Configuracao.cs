@@ -117,6 +117,8 @@ public class Configuracao : MonoBehaviour {
 	/// disabling them.
 	/// </summary>
 	void AtivarProcedimento(){
+		// A disable still pending from an earlier close would hide the panel opened now.
+		StopAllCoroutines();
 		habilitado = !habilitado;
 
 		if(habilitado)

@@ -147,6 +147,8 @@ public class PauseButton : QuametraBehaviour
 
     public void _pausar()
     {
+        // A disable still pending from an earlier unpause would hide the menu opened now.
+        StopAllCoroutines();
         pausado = !pausado;
 
         //envia o envento para quem estiver ouvindo o pausar

@@ -206,6 +206,10 @@ public class FaseTests
         jogo.Fazer("click ButtonPause", "wait 1");
         Assert.DoesNotContain("PainelPause", jogo.Tela());
         Assert.NotEqual(posicoes, fas.Select(f => f.transform.position.x).ToArray());
+
+        // Paused again before the panel's close has finished: the panel stays.
+        jogo.Fazer("click ButtonPause", "click ButtonPause", "click ButtonPause", "wait 1");
+        Assert.Contains("[painel] PainelPause", jogo.Tela());
     }
 
     [Fact]
