@@ -32,7 +32,7 @@ public class Loading : Quametra.QuametraBehaviour
         base.Initialize();
         Instance = this;
         //BACKGROUND DE LOADING
-        if (transform.GetChild(0) == null || transform.GetChild(0).GetChild(0) == null)
+        if (transform.childCount == 0 || transform.GetChild(0).childCount == 0)
         {
             Debug.LogError("Não tem nenhuma imagem de loading no padrao correto");
             return;

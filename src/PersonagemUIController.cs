@@ -113,6 +113,8 @@ public class PersonagemUIController : QuametraBehaviour
 
     void UpdateEnableByIdol()
     {
+        if (KawaiiAutoSave.Instance.kawaiiSaveFile == null) return;
+
         // Buttons are updated only when ownership changes, not every frame.
         if(verificacao != KawaiiAutoSave.Instance.kawaiiSaveFile.idolNomeTipo.Contains(ControladorIdol.nomeIdolEscolhida))
         {

@@ -204,6 +204,9 @@ namespace Quametra.kawaiideathudesu.fase
 			
 			//---------------------------------------
 
+			for(int i = 0; i < caveirasShow.Count;i++)
+				caveirasShow[i].gameObject.SetActive(true);
+
 			int quantidadeEstrelasEscolhida = KawaiiAutoSave.Instance.kawaiiSaveFile.levels[NumeroFase-1].estrelasShowMode;
 
 			// Assumes estrelasShowMode never exceeds caveirasShow.Count; for example, 3 skulls
@@ -242,6 +245,9 @@ namespace Quametra.kawaiideathudesu.fase
 			}
 
 			//-------------------------------------------
+			scoreInfinity.transform.parent.gameObject.SetActive(true);
+			scoreInfinity.gameObject.SetActive(true);
+			botaoRankGlobal.gameObject.SetActive(true);
 			scoreInfinity.text = "" + KawaiiAutoSave.Instance.kawaiiSaveFile.levels[NumeroFase-1].scoreInfinity;
 		}
 

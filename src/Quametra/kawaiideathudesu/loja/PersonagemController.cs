@@ -408,6 +408,8 @@ namespace Quametra.kawaiideathudesu.loja
         /// <returns>Retorna True e False</returns>
         public bool verificarHabilitar()
         {
+            if (KawaiiAutoSave.Instance.kawaiiSaveFile == null) return false;
+
             return KawaiiAutoSave.Instance.kawaiiSaveFile.idolNomeTipo.Contains(this.idol.nomeTipo);
         }
         #endregion
@@ -445,7 +447,7 @@ namespace Quametra.kawaiideathudesu.loja
                 if (VidaPainelValor != VidaPainelValorAnterior)
                 {
                     // Keeps the preview point inside the panel's children.
-                    if ((VidaPainelValor + 1) < VidaPainel.childCount)
+                    if (VidaPainelValor < VidaPainel.childCount)
                         HabilitarValorPontoPreview(VidaPainel.GetChild(VidaPainelValor), 0);
                 }
 
@@ -456,7 +458,7 @@ namespace Quametra.kawaiideathudesu.loja
                 int DamagePainelValorAnterior = this.idol.ScriptableIdol.evulocao.NivelDano[ (KawaiiAutoSave.Instance.kawaiiSaveFile.caracteristicasIdols[this.idol.nomeTipo].nivel) - 1];
                 if (DamagePainelValor != DamagePainelValorAnterior)
                 {
-                    if ((DamagePainelValor + 1) < DamagePainel.childCount)
+                    if (DamagePainelValor < DamagePainel.childCount)
                         HabilitarValorPontoPreview(DamagePainel.GetChild(DamagePainelValor), 0);
                 }                
 
@@ -467,7 +469,7 @@ namespace Quametra.kawaiideathudesu.loja
                 int MagicPainelValorAnterior = this.idol.ScriptableIdol.evulocao.NivelPoderMagico[ (KawaiiAutoSave.Instance.kawaiiSaveFile.caracteristicasIdols[this.idol.nomeTipo].nivel) - 1];
                 if (MagicPainelValor != MagicPainelValorAnterior)
                 {
-                    if((MagicPainelValor + 1) < MagicPainel.childCount)
+                    if(MagicPainelValor < MagicPainel.childCount)
                         HabilitarValorPontoPreview(MagicPainel.GetChild(MagicPainelValor), 0);
                 }
 
@@ -478,7 +480,7 @@ namespace Quametra.kawaiideathudesu.loja
                 int RecuoPainelValorAnterior = this.idol.ScriptableIdol.evulocao.NivelRecuo[ (KawaiiAutoSave.Instance.kawaiiSaveFile.caracteristicasIdols[this.idol.nomeTipo].nivel) - 1];
                 if (RecuoPainelValor != RecuoPainelValorAnterior)
                 {
-                    if((RecuoPainelValor + 1) < RecuoPainel.childCount)
+                    if(RecuoPainelValor < RecuoPainel.childCount)
                         HabilitarValorPontoPreview(RecuoPainel.GetChild(RecuoPainelValor), 0);
                 }
 
@@ -489,7 +491,7 @@ namespace Quametra.kawaiideathudesu.loja
                 int DefesaPainelValorAnterior = this.idol.ScriptableIdol.evulocao.NivelDefesa[ (KawaiiAutoSave.Instance.kawaiiSaveFile.caracteristicasIdols[this.idol.nomeTipo].nivel) - 1];
                 if (DefesaPainelValor != DefesaPainelValorAnterior)
                 {
-                    if((DefesaPainelValor + 1) < DefesaPainel.childCount)
+                    if(DefesaPainelValor < DefesaPainel.childCount)
                         HabilitarValorPontoPreview(DefesaPainel.GetChild(DefesaPainelValor), 0);
                 }
             }
