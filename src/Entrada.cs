@@ -289,19 +289,19 @@ return true;
 	IControl _Control{get{ return ControleManage.Instance.AssociationControl(Player.PLAYER1); }}
 
 	/// <summary>
-	/// Holds moveStick until the stick returns to zero plus one frame, so a held stick gives one
-	/// step instead of a repeat every frame.
+	/// Holds moveStick until the stick returns to zero (or player one's control is gone) plus one
+	/// frame, so a held stick gives one step instead of a repeat every frame.
 	/// </summary>
 	IEnumerator WaitMoveStickHorizontal(){		
 		moveStick = true;
-		yield return new WaitUntil(()=>{ return _Control.StickLeftHorizontal == 0; });
+		yield return new WaitUntil(()=>{ return _Control == null || _Control.StickLeftHorizontal == 0; });
 		yield return new WaitForEndOfFrame();
 		moveStick = false;
 	}
 
 	IEnumerator WaitMoveStickVertical(){		
 		moveStick = true;
-		yield return new WaitUntil(()=>{ return _Control.StickLeftVertical == 0; });
+		yield return new WaitUntil(()=>{ return _Control == null || _Control.StickLeftVertical == 0; });
 		yield return new WaitForEndOfFrame();
 		moveStick = false;
 	}

@@ -62,12 +62,17 @@ public class ControleTests
         jogo.Fazer("pad press A", "pad release A");
         Assert.Equal(0, FasVivos());
 
-        jogo.Fazer("pad press RB");
+        jogo.Fazer("pad press RB", "pad stick 1 0");
         Assert.True(Slot(0).BumperRight);
+        Assert.True(Entrada.GetInstance().MoveRight);
         jogo.Fazer("pad detach");
         Assert.False(Slot(0).BumperRight);
         Assert.Null(Slot(0).DeviceId);
         Assert.Null(ControleManage.Instance.AssociationControl(Player.PLAYER1));
+
+        // Desligado com o direcional inclinado, o pad ligado de novo ainda move.
+        jogo.Fazer("pad attach", "pad stick 1 0");
+        Assert.True(Entrada.GetInstance().MoveRight);
     }
 
     [Fact]
@@ -104,6 +109,36 @@ public class ControleTests
         Assert.Contains("[painel] PainelModos", jogo.Tela());
         jogo.Fazer("wait 0.3", "pad press A", "pad release A", "wait 1");
         Assert.Equal("fase1", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void NaListaDeFasesOBotaoEscolhidoEOQueClica()
+    {
+        Jogo jogo = new Jogo().Fazer("pad attach", "pad press RIGHT", "pad release RIGHT", "wait 0.3");
+        Engine.LiveObjects.Single(o => o.name == "Fases").GetComponent<SelectableListButton>()._joystickButton = JoystickButton.X;
+
+        jogo.Fazer("pad press A", "pad release A", "wait 0.3");
+        Assert.DoesNotContain("[painel] PainelModos", jogo.Tela());
+        jogo.Fazer("pad press X", "pad release X");
+        Assert.Contains("[painel] PainelModos", jogo.Tela());
+    }
+
+    [Fact]
+    public void LojaReabertaMostraAAbaEmQueOPadFicou()
+    {
+        Jogo jogo = new Jogo().Fazer("pad attach", "pad press Y", "pad release Y", "wait 0.3");
+        // Cada aba liga o seu painel e desliga os outros.
+        string[] paineis = { "PainelInformacoes", "PainelCaracteristicas", "PainelSkins" };
+        Tabs abas = Engine.LiveObjects.Single(o => o.name == "PainelLoja").GetComponent<Tabs>();
+        for (int i = 0; i < paineis.Length; i++)
+        {
+            abas._Content[i].EnableObjects = Engine.LiveObjects.Where(o => o.name == paineis[i]).ToArray();
+            abas._Content[i].DisableObjects = Engine.LiveObjects.Where(o => o.name != paineis[i] && paineis.Contains(o.name)).ToArray();
+        }
+
+        jogo.Fazer("pad press Y", "pad release Y", "wait 1.5", "pad press RB", "pad release RB", "pad press B", "pad release B", "wait 1.5", "pad press Y", "pad release Y", "wait 1.5");
+        Assert.Contains("[painel] PainelCaracteristicas", jogo.Tela());
+        Assert.DoesNotContain("[painel] PainelInformacoes", jogo.Tela());
     }
 
     [Fact]

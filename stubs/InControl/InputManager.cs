@@ -79,6 +79,11 @@ namespace InControl
             actionSets.Add(new WeakReference<PlayerActionSet>(actionSet));
         }
 
+        internal static void DetachPlayerActionSet(PlayerActionSet actionSet)
+        {
+            actionSets.RemoveAll(r => r.TryGetTarget(out PlayerActionSet s) && s == actionSet);
+        }
+
         /// <summary>
         /// Runs the frame's update if it has not run in this frame yet: commits the pads, picks the
         /// active device, fires OnUpdate and advances every action set (so edges last one frame).

@@ -17,6 +17,12 @@ namespace InControl
             InputManager.AttachPlayerActionSet(this);
         }
 
+        /// <summary>Unregisters the set: InputManager stops updating it.</summary>
+        public void Destroy()
+        {
+            InputManager.DetachPlayerActionSet(this);
+        }
+
         protected PlayerAction CreatePlayerAction(string name)
         {
             PlayerAction action = new PlayerAction(name);

@@ -157,6 +157,16 @@ namespace Quametra.Controler
             }
         }
 
+        void OnDestroy()
+        {
+            InputManager.OnDeviceAttached -= OnDeviceAttached;
+            InputManager.OnDeviceDetached -= OnDeviceDetached;
+            InputManager.OnActiveDeviceChanged -= OnActiveDeviceChanged;
+            InputManager.OnReset -= OnReset;
+            InputManager.OnSetup -= OnSetup;
+            InputManager.OnUpdate -= OnUpdate;
+        }
+
         void Update()
         {
             // Slots are updated before any new device is assigned, so a newly bound device is read
@@ -243,7 +253,7 @@ namespace Quametra.Controler
             Debug.Log("Device: " + inputDevice.Name + " connected. \n \n");
             for (int n = 0; n < Controls.Count; n++)
             {
-                if ((InputDevice)Controls[n].DeviceId == InputManager.ActiveDevice)
+                if ((InputDevice)Controls[n].DeviceId == inputDevice)
                 {
                     return;
                 }

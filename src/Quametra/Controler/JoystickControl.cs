@@ -591,6 +591,10 @@ namespace Quametra.Controler
         /// </summary>
         public void RemoveInputs()
         {
+            if (KeyBoard != null)
+                KeyBoard.Destroy();
+            if (Joysitck != null)
+                Joysitck.Destroy();
             KeyBoard = null;
             Joysitck = null;
             idDispositivo = null;

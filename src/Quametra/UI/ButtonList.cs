@@ -33,19 +33,19 @@ namespace Quametra.UI {
 
 		void OnEnable() {
 			
-			GetComponentInChildren<ButtonQuametra>().onClick.AddListener(() => {
-				foreach(GameObject game in _DisableObjects){
-					game.SetActive(false);
-				} 
-
-				foreach(GameObject game in _EnableObjects){
-					game.SetActive(true);
-				}
-			});
-
-			// OnEnable runs on every enable, so the defined flag keeps the reverse listener from
-			// being added more than once; the toggle listener above has no such guard.
+			// OnEnable runs on every enable, so the defined flag keeps the listeners from being
+			// added more than once.
 			if(!defined){
+				GetComponentInChildren<ButtonQuametra>().onClick.AddListener(() => {
+					foreach(GameObject game in _DisableObjects){
+						game.SetActive(false);
+					} 
+
+					foreach(GameObject game in _EnableObjects){
+						game.SetActive(true);
+					}
+				});
+
 				if(_reverse){
 					// With _reverse set, clicks alternate between _PanelSelect[0] and [1], so that
 					// array needs at least two entries.

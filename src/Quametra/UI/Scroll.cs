@@ -126,8 +126,8 @@ namespace Quametra.UI
                 ClickButton();
             }
 
-            // Forces the selected item's hint on every frame, undoing anything else that hid it.
-            _Content[_indexContent]._indication.gameObject.SetActive(true);
+            // Shows the selected item's hint on every frame while the button has a sprite.
+            _Content[_indexContent]._indication.gameObject.SetActive(_ControlMovimentUi._getSpriteIndication(_joystickButton) != null);
         }
 
         void ClickButton()

@@ -64,7 +64,7 @@ namespace Quametra.UI
                 {
                     Right();
                 }
-                else if (_ControlMovimentUi.PressA)
+                else if (_ControlMovimentUi._GetPressButton(_joystickButton))
                 {
                     ClickButton();
                 }

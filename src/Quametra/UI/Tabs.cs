@@ -59,11 +59,11 @@ namespace Quametra.UI
         }
         void OnEnable()
         {
-            foreach (var obj in _Content[0].EnableObjects)
+            foreach (var obj in _Content[_indexContent].EnableObjects)
             {
                 obj.SetActive(true);
             }
-            foreach (var obj in _Content[0].DisableObjects)
+            foreach (var obj in _Content[_indexContent].DisableObjects)
             {
                 obj.SetActive(false);
             }
