@@ -193,6 +193,15 @@ public class HabilidadeTests
         });
         Assert.True(curou && lento && escudo);
 
+        // each pet walks at its speed, also after its power stopped the walk and started it again
+        Transform[] pets = { Objeto("Coelhinho").transform, Objeto("Gatinho").transform, Objeto("Ursinho").transform };
+        for (int i = 0; i < 60; i++)
+        {
+            Vector3[] antes = pets.Select(p => p.position).ToArray();
+            jogo.Fazer("frames 1");
+            Assert.All(pets, (p, j) => Assert.True(Vector3.Distance(antes[j], p.position) <= ((CallTeddy)Habilidade).VelocidadeMovimentacao * Time.unscaledDeltaTime + 1e-4f));
+        }
+
         // the magic drains in real time; the pets go, with their effects
         FimDaHabilidade(jogo, 8);
         Assert.True(Objeto("Coelhinho") == null && Objeto("Gatinho") == null && Objeto("Ursinho") == null);

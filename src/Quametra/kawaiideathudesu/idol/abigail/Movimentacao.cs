@@ -70,8 +70,7 @@ namespace Quametra.kawaiideathudesu.idol.abigail
         {
             // Realtime waits, so the cat pet's timeScale change does not stretch the delays.
             yield return new WaitForSecondsRealtime(time);
-            // Only the first Mover instance is stopped. Mover restarts itself as new coroutines
-            // that are not stored, so movement can keep running during the skill.
+            // Stops the pending Mover step; each step stores the next one, so the movement stops.
             StopCoroutine(moveCoroutine);
             _audio._teddyUsandoHabilidade.Metodo.Invoke();
             // Waits for the skill animation length that ExecutarHabilidade returns. The base
@@ -105,7 +104,8 @@ namespace Quametra.kawaiideathudesu.idol.abigail
         
             if (Vector2.Distance(transform.position, _pontoEscolhido.position) > 0.05f)
             {
-                StartCoroutine(Mover());
+                moveCoroutine = Mover();
+                StartCoroutine(moveCoroutine);
             }
             else
             {
