@@ -26,6 +26,14 @@ public class ExtrasTests
             jogo.Fazer("screen-size 1280 720");
             Assert.Equal((0f, 0f, 1f, 1f), (camera.rect.x, camera.rect.y, camera.rect.width, camera.rect.height));
 
+            // Um tremor que entra aos poucos também treme a câmera.
+            Vector3 parada = camera.transform.position;
+            Quametra.TremerCamera tremor = camera.GetComponent<Quametra.TremerCamera>();
+            tremor.shakeCamera(tremor.parametroCustomizado(2, 20, 0.2f, 0.2f, new Vector3(.25f, .25f)));
+            jogo.Fazer("wait 0.2");
+            Assert.NotEqual(parada, camera.transform.position);
+            jogo.Fazer("wait 0.3");
+
             // Um golpe num fã treme a câmera (antes de algum fã bater na idol).
             Vector3 repouso = camera.transform.position;
             for (int i = 0; i < 500 && camera.transform.position == repouso; i++)

@@ -1,3 +1,4 @@
+using System.Collections;
 using EZCameraShake;
 using UnityEngine;
 
@@ -52,9 +53,19 @@ namespace Quametra
             _shakeInstance.Magnitude = parametros.maginitude;
             _shakeInstance.Roughness = parametros.roughness;
             _shakeInstance.PositionInfluence =parametros.position;
-            // The fade-out is called straight after the fade-in on the same instance.
+            // The fade-out starts once the fade-in is over; a fade-out still waiting from an
+            // earlier call is dropped.
+            StopAllCoroutines();
             _shakeInstance.StartFadeIn(parametros.fadeInTime);
-            _shakeInstance.StartFadeOut(parametros.fadeOutTime);
+            if (parametros.fadeInTime > 0)
+                StartCoroutine(iniciarFadeOut(parametros.fadeInTime, parametros.fadeOutTime));
+            else
+                _shakeInstance.StartFadeOut(parametros.fadeOutTime);
+        }
+        IEnumerator iniciarFadeOut(float fadeInTime, float fadeOutTime)
+        {
+            yield return new WaitForSeconds(fadeInTime);
+            _shakeInstance.StartFadeOut(fadeOutTime);
         }
         /// <summary>
         /// Creates a separate one-shot shake, including rotation, that does not touch the
