@@ -868,8 +868,8 @@ namespace Quametra.kawaiideathudesu.inimigo
         protected override void acabarPartida(bool status)
         {
             base.acabarPartida(status);
-            // At match end, active fans evaporate; inactive pooled ones are left alone.
-            if (gameObject.activeSelf) {
+            // At match end, active fans evaporate; inactive pooled ones and dying ones are left alone.
+            if (gameObject.activeSelf && !morrendo) {
                 morrendo = true;
                 morrer(TipoMorteEnum.evaporar);
             }
