@@ -128,8 +128,8 @@ public class FaseTests
         Assert.True(donos.Count > 3);
 
         jogo.Fazer("wait 3.5");
-        // 20 of 100 left: one skull
-        Assert.Equal(20f, ControladorIdol.Instance.getIdol().ForcaVital);
+        // 40 of 100 left: one skull
+        Assert.Equal(40f, ControladorIdol.Instance.getIdol().ForcaVital);
         Assert.Equal(1, Save.levels[0].estrelasShowMode);
         Assert.Equal(1, Engine.LiveObjects.Count(o => o.name.StartsWith("Caveira") && o.name != "Caveiras" && o.GetComponent<Animator>().GetBool("ativar")));
     }

@@ -704,8 +704,8 @@ namespace Quametra.kawaiideathudesu.inimigo
 
             // Collider off so a dying fan can't be hit or touch the idol again.
             GetComponent<CapsuleCollider2D>().enabled = false;
-            // Waits the death clip time scaled by the animator speed.
-            yield return new WaitForSeconds(_animacoesInimigos.Death * _animacoesInimigos.Animador.speed);
+            // Waits the death clip's playing time at the animator speed.
+            yield return new WaitForSeconds(_animacoesInimigos.Death / _animacoesInimigos.Animador.speed);
             // After the match ends the spawner is not told about deaths.
             if (!partidaAcabou) {
                 EnemySpawnerController.InimigoMorreu(this);
