@@ -82,8 +82,10 @@ public class ControleTests
         Assert.Equal(TypeControl.KEYBOARD, Slot(0).typeControl);
         Assert.True(ViradaParaDireita);
         Assert.True(Animador.GetBool("combo-1"));
-        jogo.Fazer("wait 0.3", "key LeftArrow");
+        // a strike after the combo's time is up starts the combo again
+        jogo.Fazer("wait 0.7", "key LeftArrow");
         Assert.False(ViradaParaDireita);
+        Assert.False(Animador.GetBool("combo-2"));
 
         EncherMagia();
         Assert.NotEqual(0, FasVivos());

@@ -133,6 +133,12 @@ public class HabilidadeTests
     public void BiteSlime_EscudoMordeELevaOsGolpesNoLugarDaIdolAteAcabar()
     {
         Jogo jogo = Comprar("Gummy", "click IdolDireita", "click IdolDireita");
+        // a bite just before a hit breaks the shield does not keep the mouths from biting in the next skill
+        LancarHabilidade(jogo);
+        jogo.Fazer("wait 1.5", "key RightArrow", "frames 1");
+        ControladorIdol.Instance.levarDano(100);
+        jogo.Fazer("wait 1.5");
+        Idol.acrescentarPoderMagico(Idol.MaximoPoderMagico);
         LancarHabilidade(jogo);
 
         // the magic goes at once; after her entry the shield shows full
@@ -148,12 +154,16 @@ public class HabilidadeTests
         jogo.Fazer(fa.transform.position.x > 0 ? "key RightArrow" : "key LeftArrow", "wait 0.2");
         Assert.True(fa.GetComponent<AcaoInimigo>().InimigoMorto || FaseTests.IconesCheios(fa) < icones);
 
-        // fans that reach the idol hurt the shield, not her, until it breaks
+        // fans that reach the idol hurt the shield, not her, until it breaks (and the skill ends once)
         float vida = Idol.ForcaVital;
+        int paradas = 0;
+        Messenger.AddListener<bool>("paralizarAcao", parar => paradas += parar ? 1 : 0);
         FaseTests.Esperar(jogo, 10, () => Host.Tela.Achar<Slider>("SliderEscudoSlime")?.value < 100);
         Assert.Contains("[slider] SliderEscudoSlime: 80 de 100", jogo.Tela());
         FaseTests.Esperar(jogo, 20, () => Objeto("EscudoSlime") == null);
         Assert.Null(Objeto("EscudoSlime"));
+        jogo.Fazer("wait 0.5");
+        Assert.Equal(1, paradas);
         Assert.Equal(vida, Idol.ForcaVital);
 
         FimDaHabilidade(jogo, 2);

@@ -83,6 +83,7 @@ namespace Quametra.kawaiideathudesu.idol
             if (combo == 0)
             {
                 realizandoAtaque = false;
+                ComboAnimacao = 1;
                 return;
             }
             // Advances only when combo is not 0; the value is treated as a flag, not as the step

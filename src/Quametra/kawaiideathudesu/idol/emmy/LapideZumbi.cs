@@ -104,9 +104,8 @@ namespace Quametra.kawaiideathudesu.idol.emmy
             //caso o tempo de habilidade encerre sai da function 
             if (_idol.poderMagico <= 0)
             {
-                // No return follows, so the rest of this frame still runs; after this
-                // habilidadeAtivada is false and the next frame exits early.
                 EncerrarHabilidade();
+                return;
             }
 
             // Blocks new input until PermitirNovasLapides clears the flag once the raise animation

@@ -158,6 +158,8 @@ namespace Quametra.kawaiideathudesu.idol.gummy
         #region metodos da classe
         public void EncerrarHabilidade()
         {
+            // Ends once: Update stops calling this while the exit animation plays.
+            habilidadeAtivada = false;
             _leftBiter.DesativarBiter();
             _rightBiter.DesativarBiter();
             VidaEscudoSlider.transform.parent.gameObject.SetActive(false);

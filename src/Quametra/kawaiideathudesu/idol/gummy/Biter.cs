@@ -55,8 +55,11 @@ namespace Quametra.kawaiideathudesu.idol.gummy
                 _animador = GetComponent<Animator>();
                 _animador.SetFloat("multiplicador-mordida", VelocidadeAnimacaoAtacar);
             }
-            // A new list on each Init drops any enemies left over from the previous activation.
+            // A new list and cleared flags on each Init drop any enemies and any bite left over from
+            // the previous activation.
             _inimigos = new List<AcaoInimigo>();
+            esperarFrameRate = false;
+            atacando = false;
         }
         public void Atacar(Action acao)
         {

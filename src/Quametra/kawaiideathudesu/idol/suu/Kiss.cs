@@ -98,6 +98,7 @@ namespace Quametra.kawaiideathudesu.idol.suu
             if(_idol.poderMagico<=0)
             {
                 _EncerrarHabilidade();
+                return;
             }
             if (_usandoFeitico)
                 return;
