@@ -91,6 +91,23 @@ public class SteamTests
     }
 
     [Fact]
+    public void ConquistasQueNaoFicamEntreCenasSaemDosEventos()
+    {
+        // A scene whose achievements object is not kept across loads; the menu's own takes its place.
+        Jogo jogo = new Jogo("conquistas-da-cena", desenvolvimento: true, opcoes: () => SceneManager.AddBuilder("conquistas-da-cena", () =>
+        {
+            Cenas.Persistentes();
+            Cenas.Steam("conquistas-da-cena");
+            Cenas.Achar("SteamAchievements").GetComponent<SteamAchievements>()._DontDestroyOnLoad = false;
+        }));
+        SceneManager.LoadScene("personagem");
+        jogo.Fazer("wait 2", "click AddSouls", "click AbrirLoja", "click AbaSkins", "click IdolDireita", "click IdolEsquerda", "click ComprarSkin-Emmy-SKIN1");
+
+        // one purchase, counted once
+        Assert.Equal(1, KawaiiAutoSave.Instance.kawaiiSaveFile.achiviments.skinComprada);
+    }
+
+    [Fact]
     public void SemSteamManagerOsComponentesSeDesligamEOJogoSegue()
     {
         Jogo jogo = Novo("fase1", desenvolvimento: true, modo: "INFINITE", semSteam: true).Fazer("key K", "key U");

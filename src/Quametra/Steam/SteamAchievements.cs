@@ -46,8 +46,8 @@ namespace Quametra.Steam
 
             //--------------------------------- Geral ---------------------------
             ControladorUI.eventoScores -= _EventoScore;
-            // Unsubscribing before subscribing keeps the handler from being attached twice if
-            // Start runs on another instance. These are static events, so a stale handler would
+            // Unsubscribing before subscribing keeps the handler from being attached twice. These
+            // are static events, so OnDestroy takes the handlers off again; a stale handler would
             // otherwise fire on every match end.
             ControladorUI.eventoScores += _EventoScore;
 
@@ -68,6 +68,17 @@ namespace Quametra.Steam
 
             PersonagemController.uparIdolEvento -= _EventoUparIdol;
             PersonagemController.uparIdolEvento += _EventoUparIdol;
+        }
+
+        void OnDestroy()
+        {
+            ControladorUI.eventoScores -= _EventoScore;
+            ControladorUI.eventoKills -= _EventoKill;
+            GameOver.eventoGameOver -= _EventoGameOver;
+            VitoriaPartida.eventoVitoria -= _EventoVitoria;
+            LojaController.EventoComprarSkin -= _EventoCompraSkin;
+            PersonagemController.comprarIdolEvento -= _EventoComprarIdol;
+            PersonagemController.uparIdolEvento -= _EventoUparIdol;
         }
 
         void _EventoScore(int score)
