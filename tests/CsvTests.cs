@@ -34,4 +34,13 @@ public class CsvTests
         Assert.Single(linhas);
         Assert.Equal(new[] { "a", "b" }, linhas[0]);
     }
+
+    [Fact]
+    public void VirgulaNoFimDoTextoDeixaAUltimaCelulaVazia()
+    {
+        var linhas = Ler("a,b,");
+
+        Assert.Single(linhas);
+        Assert.Equal(new[] { "a", "b", "" }, linhas[0]);
+    }
 }

@@ -89,7 +89,7 @@ namespace Quametra
                             // cell.
                             sb.Length = 0;
 
-                            if (c == '\n' || cursor == end)
+                            if (c == '\n' || c == '"')
                             {
                                 //We're at the end of a line, so we need to pass the control 
                                 //to someone else.  There's probablye a better way to do this, 
