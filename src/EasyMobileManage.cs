@@ -675,7 +675,7 @@ public class EasyMobileManage : MonoBehaviour
     {
         bool isReady = Advertising.IsInterstitialAdReady();
 
-        yield return new WaitUntil(() => isReady == true);
+        yield return new WaitUntil(() => isReady = Advertising.IsInterstitialAdReady());
 
         if (isReady)
         {
@@ -731,7 +731,7 @@ public class EasyMobileManage : MonoBehaviour
     {
         bool isReady = Advertising.IsRewardedAdReady();
 
-        yield return new WaitUntil(() => isReady == true);
+        yield return new WaitUntil(() => isReady = Advertising.IsRewardedAdReady());
 
         if (isReady)
         {
