@@ -65,6 +65,11 @@ namespace Quametra.Steam
 			});
 		}
 
+		void OnDestroy() {
+			GameOver.eventoGameScore -= _EventoGameOverScoreRanks;
+			FaseShop.definirScoreFase -= _EventoDefinirScore;
+		}
+
 		void Update(){
 			// Only in debug builds, the U key sends a fixed score of 1000 for the first level to
 			// test the upload path.
