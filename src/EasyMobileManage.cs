@@ -215,8 +215,7 @@ public class EasyMobileManage : MonoBehaviour
         {
             // Indexes levels by the enum's numeric value. This must be the same index the string
             // overload returns for this stage's leaderboard.
-            int fase_i = (int) fase;
-            KawaiiAutoSave.Instance.kawaiiSaveFile.levels[fase_i].scoreInfinity = (int) score.value;
+            KawaiiAutoSave.Instance.kawaiiSaveFile.levels[(int) fase].scoreInfinity = (int) score.value;
             Debug.Log("Valor Score do GameService: " + (int) score.value);
 
             return score;
