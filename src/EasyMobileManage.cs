@@ -321,39 +321,39 @@ public class EasyMobileManage : MonoBehaviour
     /// </summary>
     string RecuperarLeadBoardFase(Fase fase)
     {
-        string frase = string.Empty;
+        string nomePlacar = string.Empty;
         switch (fase)
         {
             case Fase.FASE1:
-                frase = "Hokkaido";
+                nomePlacar = "Hokkaido";
                 break;
             case Fase.FASE2:
-                frase = "Akihabara";
+                nomePlacar = "Akihabara";
                 break;
             case Fase.FASE3:
-                frase = "Tokyo";
+                nomePlacar = "Tokyo";
                 break;
             case Fase.FASE4:
-                frase = "Shanghai";
+                nomePlacar = "Shanghai";
                 break;
             case Fase.FASE5:
-                frase = "Hong Kong";
+                nomePlacar = "Hong Kong";
                 break;
             case Fase.FASE6:
-                frase = "Beijing";
+                nomePlacar = "Beijing";
                 break;
             case Fase.FASE7:
-                frase = "Los Angeles";
+                nomePlacar = "Los Angeles";
                 break;
             case Fase.FASE8:
-                frase = "San Francisco";
+                nomePlacar = "San Francisco";
                 break;
             case Fase.FASE9:
-                frase = "New York";
+                nomePlacar = "New York";
                 break;
         }
 
-        return frase;
+        return nomePlacar;
     }
 
     /// <summary>
@@ -361,9 +361,9 @@ public class EasyMobileManage : MonoBehaviour
     /// returned index is used directly as an index into kawaiiSaveFile.levels, and unknown names
     /// give -1.
     /// </summary>
-    int RecuperarLeadBoardFase(string fase)
+    int RecuperarLeadBoardFase(string nomePlacar)
     {
-        switch (fase)
+        switch (nomePlacar)
         {
             case "Hokkaido":
                 return 0; //Hokkaido
