@@ -55,7 +55,7 @@ public class AddTest : MonoBehaviour
         KawaiiAutoSave.Instance.kawaiiSaveFile.levels[KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Count - 1].vezesVencidas =6;
         KawaiiAutoSave.Instance.kawaiiSaveFile.levels[KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Count - 1].vezesJogadas = 6;
         // Avoids adding duplicates, though it saves only when a level was added.
-        if (KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Find(num => num.faseLevel == lvl.faseLevel) == null)
+        if (KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Find(level => level.faseLevel == lvl.faseLevel) == null)
         {
             KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Add(lvl);
             KawaiiAutoSave.Instance.kawaiiSaveFile.levels[KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Count - 1].unlocked = true;

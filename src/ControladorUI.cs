@@ -162,13 +162,13 @@ public class ControladorUI : QuametraBehaviour
             // Kills count down to 0 while souls count up by the same amount over
             // tempoAcrescentando seconds. Example: 10 kills, 2000 saved souls: display starts at
             // 1990 and ends at 2000, because the saved total already includes these kills.
-            int value = (int)Mathf.SmoothStep(0, kills, _countTimeSoul / tempoAcrescentando);
-            int value2 = (int)Mathf.SmoothStep(kills, 0, _countTimeSoul / tempoAcrescentando);
-            setKillsAnimacao(value2);
-            setSouls(value + (KawaiiAutoSave.Instance.kawaiiSaveFile.RecuperarSoulsDisponiveis() - kills));
+            int soulsTransferidas = (int)Mathf.SmoothStep(0, kills, _countTimeSoul / tempoAcrescentando);
+            int killsRestantes = (int)Mathf.SmoothStep(kills, 0, _countTimeSoul / tempoAcrescentando);
+            setKillsAnimacao(killsRestantes);
+            setSouls(soulsTransferidas + (KawaiiAutoSave.Instance.kawaiiSaveFile.RecuperarSoulsDisponiveis() - kills));
             // SmoothStep reaches kills only when the ratio reaches 1, so the transfer ends after
             // tempoAcrescentando seconds; with 0 kills it ends on the first frame.
-            if (value >= kills)
+            if (soulsTransferidas >= kills)
             {
 
                 habilitarAnimacaoTrasnferir = false;

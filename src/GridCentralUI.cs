@@ -36,11 +36,11 @@ public class GridCentralUI : MonoBehaviour
                 ativarElemento (element, false);
             }
 
-            var dist1 = Vector2.Distance (ponto_central_list.position, elementoMaisProximo.transform.position);
-            var dist2 = Vector2.Distance (ponto_central_list.position, element.transform.position);
+            var distanciaMaisProximo = Vector2.Distance (ponto_central_list.position, elementoMaisProximo.transform.position);
+            var distanciaElemento = Vector2.Distance (ponto_central_list.position, element.transform.position);
 
             //Ver se o elemento que esta sendo analizando esta mais proximo do que o elemento analizado 
-            if (dist2 < dist1)
+            if (distanciaElemento < distanciaMaisProximo)
             {
                 // The previous nearest gets switched off when it is beaten, so only the final
                 // winner keeps its extras.
