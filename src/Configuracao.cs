@@ -63,7 +63,7 @@ public class Configuracao : MonoBehaviour {
 		// Set before the listener is added so the initial value does not fire the handler.
 		_controlMusicVolume.value = AudioController.Instance.VolumeMusica;
 		_controlMusicVolume.onValueChanged.AddListener(delegate(float v){
-			AudioController.Instance.VMusicaAtual = (float)v;
+			AudioController.Instance.VMusicaAtual = v;
 			
 			// A volume of zero shows the OFF icon; any value above zero shows the ON icon.
 			if(v > 0) { _musicaButton_OFF.GetComponent<Image>().enabled = false;_musicaButton_ON.gameObject.SetActive(true);}
@@ -87,7 +87,7 @@ public class Configuracao : MonoBehaviour {
 		// Set before the listener for the same reason as the music slider.
 		_controlSfxVolume.value = AudioController.Instance.VolumeEffectSounds;
 		_controlSfxVolume.onValueChanged.AddListener(delegate(float v){
-			AudioController.Instance.VSfxAtual = (float)v;
+			AudioController.Instance.VSfxAtual = v;
 
 			if(v > 0) {
 				_sfxButton_OFF.GetComponent<Image>().enabled = false;
