@@ -1,3 +1,4 @@
+using Quametra.Util;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +22,7 @@ public class ToastMessege : MonoBehaviour
 
         // Languages 2 and 3 show the picture in the first child; every other language shows the
         // text.
-        if (KawaiiAutoSave.Instance.kawaiiSaveFile.lingua == 2 || KawaiiAutoSave.Instance.kawaiiSaveFile.lingua == 3)
+        if (KawaiiAutoSave.Instance.kawaiiSaveFile.lingua == Define.Lingua.JAPANESE || KawaiiAutoSave.Instance.kawaiiSaveFile.lingua == Define.Lingua.CHINESE_MANDARIN)
         {
             toast.transform.GetChild(0).GetComponent<Image>().enabled = true;
             toast.transform.GetChild(0).GetComponent<Image>().sprite = Imagem.sprite;
