@@ -23,25 +23,25 @@ namespace Quametra
         /// </summary>
         private void Ajustar()
         {
-            float val = 16f / 9f;
+            float targetAspect = 16f / 9f;
 
             float currentAspect = (float)Screen.width / (float)Screen.height;
 
             // Values below 1 mean the screen is narrower than 16:9; for example 4:3 gives 0.75, so
             // the viewport height is 0.75 and the y offset is 0.125.
-            float val2 = currentAspect / val;
+            float scaleHeight = currentAspect / targetAspect;
 
             Camera cam = GetComponent<Camera>();
 
-            if (val2 < 1)
+            if (scaleHeight < 1)
             {
 
                 Rect rect = cam.rect;
 
                 rect.width = 1;
-                rect.height = val2;
+                rect.height = scaleHeight;
                 rect.x = 0;
-                rect.y = (1f - val2) / 2;
+                rect.y = (1f - scaleHeight) / 2;
 
                 cam.rect = rect;
             }
@@ -49,13 +49,13 @@ namespace Quametra
             {
                 // A wider screen, such as 21:9, gives 2.333/1.778 ≈ 1.31, so the width is about
                 // 0.76 and the view is centred.
-                float val3 = 1f / val2;
+                float scaleWidth = 1f / scaleHeight;
 
                 Rect rect = cam.rect;
 
-                rect.width = val3;
+                rect.width = scaleWidth;
                 rect.height = 1f;
-                rect.x = (1f - val3) / 2f;
+                rect.x = (1f - scaleWidth) / 2f;
                 rect.y = 0;
 
                 cam.rect = rect;
