@@ -18,7 +18,7 @@ namespace Quametra
         void Update()
         {
             // Runs every frame so the image follows a language change at once.
-            var select = Array.Find(asset.sprites.ToArray(), a => (int)a.lingua == KawaiiAutoSave.Instance.kawaiiSaveFile.lingua);
+            var select = Array.Find(asset.sprites.ToArray(), a => a.lingua == KawaiiAutoSave.Instance.kawaiiSaveFile.lingua);
 
             if (select != null)
             {
