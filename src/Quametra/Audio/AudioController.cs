@@ -394,25 +394,25 @@ namespace Quametra.Audio
                     if (VerificarLimiteInstanciacaoAudios(_sfx_audios._fan_menina_spaw, _sfx_audios._fan_menina_spaw[0].maximoAudios))
                         return;
 
-                    AudioSnapShort audio = _sfx_audios._fan_menina_spaw[UnityEngine.Random.Range(0, _sfx_audios._fan_menina_spaw.Length)];
-                    AudioSource f = recuperarAudioSource(audio.fontesPool, "SFX-Manage-Spawn-Menina-[fa]", audio.clip, audio.group, audio.snapShot);
-                    f.Play();
+                    AudioSnapShort audioMenina = _sfx_audios._fan_menina_spaw[UnityEngine.Random.Range(0, _sfx_audios._fan_menina_spaw.Length)];
+                    AudioSource fonteMenina = recuperarAudioSource(audioMenina.fontesPool, "SFX-Manage-Spawn-Menina-[fa]", audioMenina.clip, audioMenina.group, audioMenina.snapShot);
+                    fonteMenina.Play();
                     break;
                 case TipoFa.MAGRO:
                     if (VerificarLimiteInstanciacaoAudios(_sfx_audios._fan_magro_spaw, _sfx_audios._fan_magro_spaw[0].maximoAudios))
                         return;
 
-                    AudioSnapShort audio2 = _sfx_audios._fan_magro_spaw[UnityEngine.Random.Range(0, _sfx_audios._fan_magro_spaw.Length)];
-                    AudioSource f2 = recuperarAudioSource(audio2.fontesPool, "SFX-Manage-Spawn-Magro-[fa]", audio2.clip, audio2.group, audio2.snapShot);
-                    f2.Play();
+                    AudioSnapShort audioMagro = _sfx_audios._fan_magro_spaw[UnityEngine.Random.Range(0, _sfx_audios._fan_magro_spaw.Length)];
+                    AudioSource fonteMagro = recuperarAudioSource(audioMagro.fontesPool, "SFX-Manage-Spawn-Magro-[fa]", audioMagro.clip, audioMagro.group, audioMagro.snapShot);
+                    fonteMagro.Play();
                     break;
                 case TipoFa.GORDO:
                     if (VerificarLimiteInstanciacaoAudios(_sfx_audios._fan_gordo_spaw, _sfx_audios._fan_gordo_spaw[0].maximoAudios))
                         return;
 
-                    AudioSnapShort audio3 = _sfx_audios._fan_gordo_spaw[UnityEngine.Random.Range(0, _sfx_audios._fan_gordo_spaw.Length)];
-                    AudioSource f3 = recuperarAudioSource(audio3.fontesPool, "SFX-Manage-Spawn-Gordo-[fa]", audio3.clip, audio3.group, audio3.snapShot);
-                    f3.Play();
+                    AudioSnapShort audioGordo = _sfx_audios._fan_gordo_spaw[UnityEngine.Random.Range(0, _sfx_audios._fan_gordo_spaw.Length)];
+                    AudioSource fonteGordo = recuperarAudioSource(audioGordo.fontesPool, "SFX-Manage-Spawn-Gordo-[fa]", audioGordo.clip, audioGordo.group, audioGordo.snapShot);
+                    fonteGordo.Play();
                     break;
 
             }
@@ -426,25 +426,25 @@ namespace Quametra.Audio
                     if (VerificarLimiteInstanciacaoAudios(_sfx_audios._fan_menina_levando_dano, _sfx_audios._fan_menina_levando_dano[0].maximoAudios))
                         return;
 
-                    AudioSnapShort audio = _sfx_audios._fan_menina_levando_dano[UnityEngine.Random.Range(0, _sfx_audios._fan_menina_levando_dano.Length)];
-                    AudioSource f = recuperarAudioSource(audio.fontesPool, "SFX-Manage-Damage-Menina-[fa]", audio.clip, audio.group, audio.snapShot);
-                    f.Play();
+                    AudioSnapShort audioMenina = _sfx_audios._fan_menina_levando_dano[UnityEngine.Random.Range(0, _sfx_audios._fan_menina_levando_dano.Length)];
+                    AudioSource fonteMenina = recuperarAudioSource(audioMenina.fontesPool, "SFX-Manage-Damage-Menina-[fa]", audioMenina.clip, audioMenina.group, audioMenina.snapShot);
+                    fonteMenina.Play();
                     break;
                 case TipoFa.MAGRO:
                     if (VerificarLimiteInstanciacaoAudios(_sfx_audios._fan_magro_levando_dano, _sfx_audios._fan_magro_levando_dano[0].maximoAudios))
                         return;
 
-                    AudioSnapShort audio2 = _sfx_audios._fan_magro_levando_dano[UnityEngine.Random.Range(0, _sfx_audios._fan_magro_levando_dano.Length)];
-                    AudioSource f2 = recuperarAudioSource(audio2.fontesPool, "SFX-Manage-Damage-Magro-[fa]", audio2.clip, audio2.group, audio2.snapShot);
-                    f2.Play();
+                    AudioSnapShort audioMagro = _sfx_audios._fan_magro_levando_dano[UnityEngine.Random.Range(0, _sfx_audios._fan_magro_levando_dano.Length)];
+                    AudioSource fonteMagro = recuperarAudioSource(audioMagro.fontesPool, "SFX-Manage-Damage-Magro-[fa]", audioMagro.clip, audioMagro.group, audioMagro.snapShot);
+                    fonteMagro.Play();
                     break;
                 case TipoFa.GORDO:
                     if (VerificarLimiteInstanciacaoAudios(_sfx_audios._fan_gordo_levando_dano, _sfx_audios._fan_gordo_levando_dano[0].maximoAudios))
                         return;
 
-                    AudioSnapShort audio3 = _sfx_audios._fan_gordo_levando_dano[UnityEngine.Random.Range(0, _sfx_audios._fan_gordo_levando_dano.Length)];
-                    AudioSource f3 = recuperarAudioSource(audio3.fontesPool, "SFX-Manage-Damage-Magro-[fa]", audio3.clip, audio3.group, audio3.snapShot);
-                    f3.Play();
+                    AudioSnapShort audioGordo = _sfx_audios._fan_gordo_levando_dano[UnityEngine.Random.Range(0, _sfx_audios._fan_gordo_levando_dano.Length)];
+                    AudioSource fonteGordo = recuperarAudioSource(audioGordo.fontesPool, "SFX-Manage-Damage-Magro-[fa]", audioGordo.clip, audioGordo.group, audioGordo.snapShot);
+                    fonteGordo.Play();
                     break;
             }
         }
