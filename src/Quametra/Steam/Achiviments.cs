@@ -355,18 +355,18 @@ namespace Quametra.Steam
             {
                 return;
             }
-            bool wait = true;
+            bool allCompleted = true;
             // Only the first numeroFases entries are checked. Any extra entries in the list are
             // ignored.
             for(int i = 0; i < numeroFases; i++)
             {
                 if (!KawaiiAutoSave.Instance.kawaiiSaveFile.levels[i].completed)
                 {
-                    wait = false;
+                    allCompleted = false;
                     break;
                 }
             }
-            if(wait)
+            if(allCompleted)
                 _achieviment.UnlockSteamAchievement("Listening Kawaii Music");
         }
         //Tour Complete
@@ -378,16 +378,16 @@ namespace Quametra.Steam
             }
             // The check is identical to Listening_To_Kawaii_Music, but this one is reached only
             // from the victory report.
-            bool wait = true;
+            bool allCompleted = true;
             for (int i = 0; i < numeroFases; i++)
             {
                 if (!KawaiiAutoSave.Instance.kawaiiSaveFile.levels[i].completed)
                 {
-                    wait = false;
+                    allCompleted = false;
                     break;
                 }
             }
-            if (wait)
+            if (allCompleted)
                 _achieviment.UnlockSteamAchievement("Tour Complete");
         }
         //---------------------- Death-chan ------------------------
