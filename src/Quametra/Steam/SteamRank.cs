@@ -156,7 +156,7 @@ namespace Quametra.Steam
 						};
 
 						SteamAPICall_t hSteamAPICall2 = SteamUserStats.DownloadLeaderboardEntriesForUsers(hSteamLeaderboard, playersIDs, playersIDs.Length);
-						CallResult<LeaderboardScoresDownloaded_t>.Create().Set(hSteamAPICall2, (CallResult<LeaderboardScoresDownloaded_t>.APIDispatchDelegate) delegate(LeaderboardScoresDownloaded_t pCallback2, bool bIOFailure2) {
+						CallResult<LeaderboardScoresDownloaded_t>.Create().Set(hSteamAPICall2, delegate(LeaderboardScoresDownloaded_t pCallback2, bool bIOFailure2) {
 							if (bIOFailure2) {
 								UnityEngine.Debug.Log("Falha ao Baixar o leadBoard");
 								print("[" + LeaderboardScoresDownloaded_t.k_iCallback + " - LeaderboardScoresDownloaded] - " + pCallback2.m_hSteamLeaderboard + " -- " + pCallback2.m_hSteamLeaderboardEntries + " -- " + pCallback2.m_cEntryCount);
@@ -168,14 +168,14 @@ namespace Quametra.Steam
 								LeaderboardEntry_t pLeaderboardEntry;
 								// Entry index 0 is the only one requested, since the download
 								// asked for just the local user.
-								bool s1 = SteamUserStats.GetDownloadedLeaderboardEntry(pSteamLeaderboardEntries, 0, out pLeaderboardEntry, null, 0);
-								MonoBehaviour.print("SteamUserStats.GetDownloadedLeaderboardEntry(" + pSteamLeaderboardEntries + ", " + 0 + ", out LeaderboardEntry, " + null + ", " + 0 + ") : " + s1 + " -- " + pLeaderboardEntry);
+								bool entryFound = SteamUserStats.GetDownloadedLeaderboardEntry(pSteamLeaderboardEntries, 0, out pLeaderboardEntry, null, 0);
+								MonoBehaviour.print("SteamUserStats.GetDownloadedLeaderboardEntry(" + pSteamLeaderboardEntries + ", " + 0 + ", out LeaderboardEntry, " + null + ", " + 0 + ") : " + entryFound + " -- " + pLeaderboardEntry);
 
 								// The downloaded score overwrites the local scoreInfinity for this
 								// level, indexing levels by the enum's int value, so the Fase
 								// order must match the save file's level order; with no entry for
 								// the user, nothing is written.
-								if (s1)
+								if (entryFound)
 									KawaiiAutoSave.Instance.kawaiiSaveFile.levels[(int) fase].scoreInfinity = pLeaderboardEntry.m_nScore;
 								UnityEngine.Debug.Log("Valor Score do GameService: " + pLeaderboardEntry.m_nScore);
 							}
