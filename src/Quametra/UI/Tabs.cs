@@ -162,10 +162,10 @@ namespace Quametra.UI
             // ones are skipped.
             if (_Content[_indexContent]._SelectContent.GetComponentInChildren<ButtonQuametra>() != null)
             {
-                var component = _Content[_indexContent]._SelectContent.GetComponentInChildren<ButtonQuametra>();
-                component.onClick.Invoke();
+                var button = _Content[_indexContent]._SelectContent.GetComponentInChildren<ButtonQuametra>();
+                button.onClick.Invoke();
                 // Marks the tab button pressed after its onClick handlers have run.
-                component.SetPressed(2);
+                button.SetPressed(2);
             }
             
         }
