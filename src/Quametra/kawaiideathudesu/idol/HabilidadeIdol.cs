@@ -164,17 +164,17 @@ namespace Quametra.kawaiideathudesu.idol
             if (skinsHabilidade == null)//caso a habilidade nao tenha recuperado as habilidades daquela skill 
             {
                 //coloca a habilidade atual coomo a habilidade daquela skin escolhida
-                foreach (var item in KawaiiAutoSave.Instance.kawaiiSaveFile.skins[_idol.nomeTipo])
+                foreach (var skinSalva in KawaiiAutoSave.Instance.kawaiiSaveFile.skins[_idol.nomeTipo])
                 {
-                    if (item.escolhida)
+                    if (skinSalva.escolhida)
                     {
 
-                        foreach (var item2 in _idol._skinIdol)
+                        foreach (var skin in _idol._skinIdol)
                         {
                             // When several skins match, the last one wins.
-                            if (item2.tipoSkin == item.tipoRoupa)
+                            if (skin.tipoSkin == skinSalva.tipoRoupa)
                             {
-                                skinsHabilidade = item2.habilidadeSkin;
+                                skinsHabilidade = skin.habilidadeSkin;
                             }
                         }
                     }

@@ -226,22 +226,22 @@ namespace Quametra.kawaiideathudesu.idol.suu
                     return item;
                 }
             }
-            GameObject item2= null;
+            GameObject novoObjeto= null;
             if(parent!=null)
             {
-                item2 = Instantiate(prefab, posicaoInstanciar, Quaternion.identity, parent);
+                novoObjeto = Instantiate(prefab, posicaoInstanciar, Quaternion.identity, parent);
                 // The parent is used only at creation and is then detached, so the object moves
                 // independently in world space.
-                item2.transform.SetParent(null);
+                novoObjeto.transform.SetParent(null);
                 
             }
             else
             {
-                item2 = Instantiate(prefab, posicaoInstanciar, Quaternion.identity);
+                novoObjeto = Instantiate(prefab, posicaoInstanciar, Quaternion.identity);
             }
-            item2.SetActive(true);
-            lista.Add(item2);
-            return item2;
+            novoObjeto.SetActive(true);
+            lista.Add(novoObjeto);
+            return novoObjeto;
         }
         public override void _lancarHabilidade()
         {
