@@ -116,9 +116,9 @@ namespace Quametra.kawaiideathudesu.idol
         {
             Animador.SetInteger(nomeParametrer, combo);
         }
-        public void usarHabilidade(float combo, string nomeParametrer)
+        public void usarHabilidade(float valor, string nomeParametrer)
         {
-            Animador.SetFloat(nomeParametrer, combo);
+            Animador.SetFloat(nomeParametrer, valor);
         }
 
 
@@ -164,7 +164,7 @@ namespace Quametra.kawaiideathudesu.idol
         }
         public virtual void DefinirVelocidadeAtaques(float multiplicador)
         {
-            (Animador).SetFloat("multiplicador", multiplicador);
+            Animador.SetFloat("multiplicador", multiplicador);
         }
 
         #endregion
