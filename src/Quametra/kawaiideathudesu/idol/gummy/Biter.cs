@@ -26,10 +26,10 @@ namespace Quametra.kawaiideathudesu.idol.gummy
 
         private int _Dano;
         private float _Recuo;
-        private float _FrameRateAttack;
+        private float _TempoMordida;
         private float _TempoDesativar;
         private Animator _animador;
-        private bool esperarFrameRate;
+        private bool esperarAtacar;
         private bool atacando;
         private List<AcaoInimigo> _inimigos;
         private float _VelocidadeAnimacaoAtacar = 1f;
@@ -37,12 +37,12 @@ namespace Quametra.kawaiideathudesu.idol.gummy
         /// True during the bite and its 0.2 s tail; further Atacar calls are ignored while it is
         /// true.
         /// </summary>
-        public bool EsperarAtacar { get => esperarFrameRate; }
+        public bool EsperarAtacar { get => esperarAtacar; }
 
-        public void Init(int dano, float frameRateAttack, float tempoDesativar, float recuo, float VelocidadeAnimacaoAtacar)
+        public void Init(int dano, float tempoMordida, float tempoDesativar, float recuo, float VelocidadeAnimacaoAtacar)
         {
             _Dano = dano;
-            _FrameRateAttack = frameRateAttack;
+            _TempoMordida = tempoMordida;
             _TempoDesativar = tempoDesativar;
             _Recuo = recuo;
             _VelocidadeAnimacaoAtacar = VelocidadeAnimacaoAtacar;
@@ -58,28 +58,28 @@ namespace Quametra.kawaiideathudesu.idol.gummy
             // A new list and cleared flags on each Init drop any enemies and any bite left over from
             // the previous activation.
             _inimigos = new List<AcaoInimigo>();
-            esperarFrameRate = false;
+            esperarAtacar = false;
             atacando = false;
         }
         public void Atacar(Action acao)
         {
-            if (!esperarFrameRate)
+            if (!esperarAtacar)
             {
-                esperarFrameRate = true;
+                esperarAtacar = true;
                 atacando = true;
                 _animador.SetTrigger("morder");
                 acao();
                 // Hit window = clip length / speed; a 0.6 s clip at 1.5 gives a 0.4 s window.
-                StartCoroutine(EsperarTempo((_FrameRateAttack / _VelocidadeAnimacaoAtacar), () =>
+                StartCoroutine(EsperarTempo((_TempoMordida / _VelocidadeAnimacaoAtacar), () =>
                   {
                       atacando = false;
                   }));
 
                 // The cooldown ends 0.2 s after the hit window, and only then is the hit list
                 // emptied, so an enemy cannot be bitten twice by one bite.
-                StartCoroutine(EsperarTempo((_FrameRateAttack / _VelocidadeAnimacaoAtacar) + .2f, () =>
+                StartCoroutine(EsperarTempo((_TempoMordida / _VelocidadeAnimacaoAtacar) + .2f, () =>
                 {
-                    esperarFrameRate = false;
+                    esperarAtacar = false;
                     _inimigos.Clear();
                 }));
             }
@@ -118,7 +118,7 @@ namespace Quametra.kawaiideathudesu.idol.gummy
                 {
                     // Removal is delayed by a full unscaled clip length, so an enemy that steps
                     // out and back in quickly is not hit twice.
-                    StartCoroutine(EsperarTempo(_FrameRateAttack, () =>
+                    StartCoroutine(EsperarTempo(_TempoMordida, () =>
                     {
                         _inimigos.Remove(collision.GetComponent<AcaoInimigo>());
                     }));
