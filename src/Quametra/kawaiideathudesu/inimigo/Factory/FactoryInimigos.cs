@@ -47,11 +47,11 @@ namespace Quametra.kawaiideathudesu.inimigo.Factory
                 EnemyController._numeroFase = this.numeroFase;
             }
 
-            ConteinerEnemyPrefab[] tmp = null;
+            ConteinerEnemyPrefab[] lista = null;
 
             if (recuperarFaseEscolhida() == DificuldadeShow.Easy)
             {
-                tmp = this._easy;
+                lista = this._easy;
             } else if (recuperarFaseEscolhida() == DificuldadeShow.Medium)
             {
                 // Harder levels include all easier prefabs as well: Medium uses medium plus easy,
@@ -60,7 +60,7 @@ namespace Quametra.kawaiideathudesu.inimigo.Factory
                 mix.AddRange(this._medium);
                 mix.AddRange(this._easy);
 
-                tmp = mix.ToArray();
+                lista = mix.ToArray();
             } else
             {
                 List<ConteinerEnemyPrefab> mix = new List<ConteinerEnemyPrefab>();
@@ -68,10 +68,9 @@ namespace Quametra.kawaiideathudesu.inimigo.Factory
                 mix.AddRange(this._medium);
                 mix.AddRange(this._easy);
 
-                tmp = mix.ToArray();
+                lista = mix.ToArray();
             }
 
-            ConteinerEnemyPrefab[] lista = tmp;
             _prefabInimigos = new GameObject[lista.Length];
 
             for(int i = 0; i < lista.Length; i++)
@@ -113,9 +112,7 @@ namespace Quametra.kawaiideathudesu.inimigo.Factory
         {
             float[] probabilidadeReal = Quametra.QuametraRandom<int>.probabilisticCalc(this._probabilidadeInimigos);
 
-            int resultado = Quametra.QuametraRandom<int>.WeightedChoice(this._chavesPrefabs, probabilidadeReal);
-            
-            return resultado;
+            return Quametra.QuametraRandom<int>.WeightedChoice(this._chavesPrefabs, probabilidadeReal);
         }
 
         /// <summary>

@@ -70,8 +70,7 @@ namespace Quametra.kawaiideathudesu.inimigo.Factory
         /// </summary>
         public GameObject Instanciar(GameObject o)
         {
-            GameObject go = GameObject.Instantiate(o);
-            return go;
+            return GameObject.Instantiate(o);
         }
         #region acessores
         public FactoryInimigos Inimigo { get => inimigo; set => inimigo = value; }
