@@ -94,7 +94,7 @@ namespace Quametra.kawaiideathudesu.fase
 
 			// Adds the level only if no saved entry has this faseLevel, so repeated Starts do not
 			// add duplicates and save just once.
-			if(KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Find(num => num.faseLevel == _levelSave.faseLevel) == null){
+			if(KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Find(level => level.faseLevel == _levelSave.faseLevel) == null){
 				KawaiiAutoSave.Instance.kawaiiSaveFile.levels.Add(_levelSave);
 				// Assumes the new entry sits at index NumeroFase-1, which holds only when the list
 				// has been filled level by level in order.

@@ -756,8 +756,8 @@ namespace Quametra.kawaiideathudesu.inimigo
         virtual public void definirVelocidadeAnimacao(float valor)
         {
             // Example: speed 3 with max 6 gives an animator speed of 0.5 + 0.6 = 1.1.
-            float constanteAnterior = valor / maximoVelocidade;
-            _animacoesInimigos.Animador.speed = (constanteAnterior + 0.6f);
+            float fracaoVelocidadeMaxima = valor / maximoVelocidade;
+            _animacoesInimigos.Animador.speed = (fracaoVelocidadeMaxima + 0.6f);
         }
 
         virtual public void definirVelocidadeMovimento(float valor)

@@ -391,13 +391,13 @@ namespace Quametra.kawaiideathudesu.loja
         /// <summary>
         /// Atualizar Gameobjects
         /// </summary>
-        /// <param name="obj">GameObject</param>
+        /// <param name="objetos">GameObject</param>
         /// <param name="status">Status</param>
-        private void percorrerArray(List<GameObject> obj, bool status)
+        private void percorrerArray(List<GameObject> objetos, bool status)
         {
-            if (obj == null) return;
+            if (objetos == null) return;
 
-            foreach (GameObject child in obj)
+            foreach (GameObject child in objetos)
             {
                 child.SetActive(status);
             }

@@ -86,14 +86,14 @@ namespace Quametra.kawaiideathudesu.loja
         /// Troca de Seleção de Idols nos bt de Esquerda e Direita na Tela Inicial. Altera os conteudos da loja referente
         /// a idol selecionada
         /// </summary>
-        /// <param name="posicao"></param>
-        public void _passarProximaIdol(int posicao)
+        /// <param name="passo"></param>
+        public void _passarProximaIdol(int passo)
         {
             // The previous idol is hidden before the index changes, because posicaoAnterior always
             // matches the idol on screen.
             habilitarObjetoIdol(posicaoAnterior, false);
 
-            posicaoAtual += posicao;
+            posicaoAtual += passo;
 
             if (posicaoAtual < 0)
             {
