@@ -17,8 +17,6 @@ public class VitoriaPartida : QuametraBehaviour
 
     public static Vitoria eventoVitoria;
 
-    private static Action rd;
-
     public override void Start()
     {
         base.Start();

@@ -467,11 +467,6 @@ namespace Quametra.Controler
 
         }
 
-        /// <summary>
-        /// Not read or assigned anywhere in this class.
-        /// </summary>
-        static System.Predicate<IControl> qj;
-
         public void Start()
         {
 
